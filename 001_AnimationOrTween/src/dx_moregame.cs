@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class dx_moregame : MonoBehaviour {
+
+    // Use this for initialization
+    void Start()
+    {
+        // The object stays active only when getSIMType returns 2.
+        int type = MMEgamePlugin.getSIMType();
+        if (type != 2)
+        {
+            this.gameObject.SetActive(false);
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class ActiveRewardInfo
+{
+	public int type;
+	public int count;
+}

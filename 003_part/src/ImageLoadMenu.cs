@@ -1,0 +1,8 @@
+using UnityEngine;
+using System;
+using UnityScript.Lang;
+
+[Serializable]
+public class ImageLoadMenu : MonoBehaviour
+{
+}

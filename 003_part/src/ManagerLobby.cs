@@ -1,0 +1,158 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+using Array = UnityScript.Lang.Array;
+
+[Serializable]
+public class ManagerLobby : MonoBehaviour
+{
+	[NonSerialized]
+	public static List<CAPTIONDETAIL> list_rolecaption = new List<CAPTIONDETAIL>();
+	[NonSerialized]
+	public static List<CAPTIONDETAIL> list_storecaption = new List<CAPTIONDETAIL>();
+	[NonSerialized]
+	public static List<CAPTIONDETAIL> list_weaponcaption = new List<CAPTIONDETAIL>();
+	[NonSerialized]
+	public static List<CAPTIONDETAIL> list_mapcaption = new List<CAPTIONDETAIL>();
+	[NonSerialized]
+	public static List<CAPTIONDETAIL> list_upgradecaption = new List<CAPTIONDETAIL>();
+	private EM_LobbyState State;
+	[NonSerialized]
+	public static EM_LobbyState firstState = EM_LobbyState.role;
+	private BaseUIClass[] SelectUI;
+	private GM2GUITouchAI bg_sprite;
+	[NonSerialized]
+	public static bool bIap;
+
+	public ManagerLobby() : base()
+	{
+		State = EM_LobbyState.role;
+		SelectUI = new BaseUIClass[7];
+	}
+
+	public virtual void ReadCaption(string file_path, List<CAPTIONDETAIL> list_caption)
+	{
+		if (list_caption.Count == 0)
+		{
+			List<CAPTIONINFO> list = new List<CAPTIONINFO>();
+			CAPTIONINFO.Read(file_path, list);
+			int i = 0;
+			while (i < list.Count)
+			{
+				CAPTIONDETAIL item = new CAPTIONDETAIL();
+				item.Init(list[i].id, list[i].text);
+				list_caption.Add(item);
+				i++;
+			}
+		}
+	}
+
+	public virtual void Awake()
+	{
+		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "RoleCaption"), list_rolecaption);
+		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "StoreCaption"), list_storecaption);
+		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "WeaponCaption"), list_weaponcaption);
+		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "MapCaption"), list_mapcaption);
+		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "RoleUpCaption"), list_upgradecaption);
+	}
+
+	public virtual void Start()
+	{
+		Material material = ImageLoad.self.Create_Material();
+		material.mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg01");
+		Rect rect_pos = new Rect((float)(material.mainTexture.width / 2), (float)(material.mainTexture.height / 2), (float)material.mainTexture.width, (float)material.mainTexture.height);
+		GUIMgrInfo mgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg, rect_pos, true, material);
+		bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
+		for (int j = 0; j < 50; j++)
+		{
+			ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, 12, j);
+		}
+		SelectUI[0] = new LobbyRole();
+		SelectUI[0].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[2] = new LobbyItem();
+		SelectUI[2].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[1] = new LobbyWeapon();
+		SelectUI[1].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[3] = new LobbyMap();
+		SelectUI[3].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[4] = new LobbyIap();
+		SelectUI[4].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[5] = new LobbyScore();
+		SelectUI[5].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[6] = new LobbyUp();
+		SelectUI[6].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[(int)firstState].CheckIn();
+		State = firstState;
+		SoundPlay.Self.PlayMusic();
+	}
+
+	public virtual void Update()
+	{
+		int next;
+		bool flag = true;
+		if (bIap == flag)
+		{
+			bIap = false;
+			next = 4;
+		}
+		else
+		{
+			next = SelectUI[(int)State].CheckButton();
+		}
+		if (!SelectUI[(int)State].Check_State(next))
+		{
+			SelectUI[(int)State].CheckOut();
+			State = (EM_LobbyState)next;
+			SelectUI[(int)State].CheckIn();
+		}
+	}
+
+	public virtual void OnDestroy()
+	{
+		firstState = EM_LobbyState.role;
+	}
+
+	public virtual void OnApplicationPause(bool pause)
+	{
+		if (!pause)
+		{
+			DEVICETYPE deviceType = MyDevice.Type;
+			if (deviceType == DEVICETYPE.Android480x800)
+			{
+				Screen.SetResolution(800, 480, true);
+			}
+			SelectUI[(int)State].OnApplicationPause(pause);
+		}
+	}
+
+	public static void onLite(int index)
+	{
+		if (index == 0)
+		{
+			string text = null;
+			DEVICETYPE deviceType = MyDevice.Type;
+			if (deviceType == DEVICETYPE.iPhone || deviceType == DEVICETYPE.iPhone4 || deviceType == DEVICETYPE.iPhone5)
+			{
+				text = "https://itunes.apple.com/app/id541044144?mt=8";
+			}
+			else if (deviceType == DEVICETYPE.iPad)
+			{
+				text = "https://itunes.apple.com/app/id569775187?mt=8";
+			}
+			if (text != null && text.Length > 1)
+			{
+				Application.OpenURL(text);
+			}
+		}
+	}
+
+	public static void onGoToIap(int index)
+	{
+		if (index == 0)
+		{
+			bIap = true;
+		}
+	}
+}

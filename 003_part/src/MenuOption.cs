@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+/// <summary>
+/// Options screen: music and sound sliders whose knob x positions map linearly to volume 0..1,
+/// saved on exit.
+/// </summary>
+[Serializable]
+public class MenuOption : BaseUIClass
+{
+	public List<GM2GUITouchAI> list_sprite;
+
+	public GM2GUITouchAI bg_sprite;
+
+	private int x_min;
+
+	private int x_max;
+
+	/// <summary>
+	/// Guards one-time setup of the slider range and knob positions; later visits keep the moved
+	/// rects.
+	/// </summary>
+	private bool bfirst;
+
+	public MenuOption()
+	{
+		bfirst = true;
+	}
+
+	public override void Init(MyTouchRect[] touchRect, UnityScript.Lang.Array[] list_info_tex, UnityScript.Lang.Array[] list_info_plist)
+	{
+		buttonTouch.touchRect = touchRect;
+		this.list_info_plist = list_info_plist;
+		this.list_info_tex = list_info_tex;
+		keyState = 1;
+		mat = new Material[2];
+	}
+
+	public override void CheckIn()
+	{
+		GUIMgrInfo gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("bg");
+		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		{
+			mat[0] = ImageLoad.self.Create_Material();
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
+			Rect rect = new Rect((float)(mat[0].mainTexture.width / 2), (float)(mat[0].mainTexture.height / 2), (float)mat[0].mainTexture.width, (float)mat[0].mainTexture.height);
+			gUIMgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg_back, rect, false, mat[0]);
+			bg_sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+		}
+		else
+		{
+			mat[0] = gUIMgrInfo.guimgr.material;
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
+			if (bg_sprite == null)
+			{
+				bg_sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			}
+		}
+		gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
+		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		{
+			mat[1] = ImageLoad.self.Create_Material();
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+			gUIMgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
+			list_sprite = gUIMgrInfo.list_sprite;
+		}
+		else
+		{
+			list_sprite = gUIMgrInfo.list_sprite;
+			mat[1] = gUIMgrInfo.guimgr.material;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+		}
+		Show(true);
+		buttonTouch.Switch(4, true);
+		buttonTouch.Switch(5, true);
+		buttonTouch.Switch(6, true);
+		bg_sprite.SetColor(Color.gray);
+		// The range is taken from the unmoved music rect, so it must run before Init_Music shifts
+		// that rect.
+		if (bfirst)
+		{
+			Init_Range();
+			Init_Sound();
+			Init_Music();
+			bfirst = false;
+		}
+	}
+
+	public override void CheckOut()
+	{
+		Show(false);
+		bg_sprite.SetVisible(false);
+		buttonTouch.Switch(4, false);
+		buttonTouch.Switch(5, false);
+		buttonTouch.Switch(6, false);
+		mat[0].mainTexture = null;
+		mat[1].mainTexture = null;
+		// Volumes are saved only on leaving, not while dragging.
+		SaveOption();
+		ImageLoad.self.UnLoadRes();
+	}
+
+	public override int CheckButton()
+	{
+		EM_MenuState num = (EM_MenuState)keyState;
+		buttonTouch.Check();
+		if (buttonTouch.touchState == TOUCHSTATE.down)
+		{
+			int index = buttonTouch.touchIndex;
+			if (index == 4)
+			{
+				list_sprite[5].SetSize(1.2f, 1.2f);
+				SoundPlay.Self.PlaySound("button");
+			}
+		}
+		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
+		{
+			int index2 = buttonTouch.touchIndex;
+			if (index2 == 4)
+			{
+				list_sprite[5].SetSize(1f, 1f);
+				num = EM_MenuState.begin;
+			}
+			else if (index2 == 6)
+			{
+				SoundPlay.Self.PlaySound("button");
+			}
+		}
+		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
+		{
+			int index3 = buttonTouch.touchIndex;
+			if (index3 == 4)
+			{
+				list_sprite[5].SetSize(1f, 1f);
+			}
+			else if (index3 == 6)
+			{
+				SoundPlay.Self.PlaySound("button");
+			}
+		}
+		else if (buttonTouch.touchState == TOUCHSTATE.move)
+		{
+			int num2 = default(int);
+			int index4 = buttonTouch.touchIndex;
+			if (index4 == 5)
+			{
+				// Moves that would push the knob outside [x_min, x_max] are dropped whole, so a
+				// fast drag can stop short of the end.
+				num2 = Check_Dis((int)buttonTouch.touchRect[5].rect.x, (int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[5].rect.x += num2;
+				// Sprite 9 is drawn for the music knob and sprite 10 for sound; they move by the
+				// same shift as the touch rects.
+				Set_vol_pos(9, num2);
+				Set_Music();
+			}
+			else if (index4 == 6)
+			{
+				num2 = Check_Dis((int)buttonTouch.touchRect[6].rect.x, (int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[6].rect.x += num2;
+				Set_vol_pos(10, num2);
+				Set_Sound();
+			}
+		}
+		if (buttonTouch.Check_ButtonBack())
+		{
+			num = EM_MenuState.begin;
+		}
+		return (int)num;
+	}
+
+	public virtual void Show(bool visible)
+	{
+		list_sprite[7].SetVisible(visible);
+		list_sprite[8].SetVisible(visible);
+		list_sprite[9].SetVisible(visible);
+		list_sprite[10].SetVisible(visible);
+		list_sprite[5].SetVisible(visible);
+		bg_sprite.SetVisible(visible);
+	}
+
+	/// <summary>
+	/// x_max is x_min plus a track length in screen pixels for each device type; other types leave
+	/// x_max at 0, giving a zero or negative range.
+	/// </summary>
+	private void Init_Range()
+	{
+		x_min = (int)buttonTouch.touchRect[5].rect.x;
+		DEVICETYPE type = MyDevice.Type;
+		if (type == DEVICETYPE.iPhone4 || type == DEVICETYPE.iPhone5)
+		{
+			// Double the 158 used for 320x480, in line with the doubled resolution.
+			x_max = x_min + 316;
+		}
+		else if (type == DEVICETYPE.iPhone || type == DEVICETYPE.Android320x480)
+		{
+			x_max = x_min + 158;
+		}
+		else if (type == DEVICETYPE.iPad)
+		{
+			x_max = x_min + 300;
+		}
+		else if (type == DEVICETYPE.Android480x800)
+		{
+			x_max = x_min + 236;
+		}
+	}
+
+	private void Init_Sound()
+	{
+		int num = default(int);
+		// Example: vol 0.5 on a 316 px track gives a 158 px shift from x_min.
+		num = (int)(SoundManager.vol_sound * (float)(x_max - x_min));
+		// The sound rect is shifted from the same start as music, so both tracks begin at x_min.
+		buttonTouch.RectReset(6, new Vector2((float)num, 0f));
+		Set_vol_pos(10, num);
+	}
+
+	private void Init_Music()
+	{
+		int num = default(int);
+		num = (int)(SoundManager.vol_music * (float)(x_max - x_min));
+		buttonTouch.RectReset(5, new Vector2((float)num, 0f));
+		Set_vol_pos(9, num);
+	}
+
+	private int Check_Dis(int rect_x, int dis)
+	{
+		int num = rect_x + dis;
+		if (num < x_min || num > x_max)
+		{
+			dis = 0;
+		}
+		return dis;
+	}
+
+	private float GetVol(int xpos)
+	{
+		// Inverse of Init_Sound/Init_Music: x_min+158 on a 316 track gives 0.5. An equal min and
+		// max divides by zero.
+		return (float)(xpos - x_min) / (float)(x_max - x_min);
+	}
+
+	private void Set_Music()
+	{
+		SoundManager.vol_music = GetVol((int)buttonTouch.touchRect[5].rect.x);
+		SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
+	}
+
+	private void Set_Sound()
+	{
+		SoundManager.vol_sound = GetVol((int)buttonTouch.touchRect[6].rect.x);
+		SoundPlay.Self.Set_SoundVol(SoundManager.vol_sound);
+	}
+
+	private void Set_vol_pos(int option, int shift_x)
+	{
+		Vector2 pos = list_sprite[option].GetPos();
+		// Screen pixels are converted to sprite coordinates so the knob follows the touch rect.
+		pos.x += iPhoneConver.ScreenPosToGm2Pos(new Vector2((float)shift_x, 0f)).x;
+		list_sprite[option].SetPos(pos.x, pos.y);
+	}
+
+	private void SaveOption()
+	{
+		GameSaveLoad.SaveVol_Music();
+		GameSaveLoad.SaveVol_Sound();
+	}
+}
