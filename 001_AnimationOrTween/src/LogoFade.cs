@@ -9,7 +9,7 @@ public class LogoFade : MonoBehaviour {
 		TweenAlpha.Begin(gameObject,1.25f,0);		
 		
 		yield return new WaitForSeconds(1.45f);
-		Application.LoadLevel("Scene_Begin");
+		Application.LoadLevel("Scene_MainMenu");
 	}
 	
 }

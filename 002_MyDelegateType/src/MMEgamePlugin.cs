@@ -88,6 +88,31 @@ public class MMEgamePlugin : MonoBehaviour
 		}
 	}
 
+	public static int getSIMType()
+	{
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		{
+			using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				int type = androidJavaObject.Call<int>("getSIMType", new object[0]);
+				Debug.Log("getSIMType() : " + type);
+				return type;
+			}
+		}
+	}
+
+	public static void moregame()
+	{
+		Debug.Log("moregame");
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		{
+			using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				androidJavaObject.Call("moregame", new object[0]);
+			}
+		}
+	}
+
 	public static void callExit()
 	{
 		Debug.Log("callExit");

@@ -1,0 +1,69 @@
+// The player's scenes, built in code as the Unity scenes would hold them: only the objects and fields that the
+// scripts use, wired as they expect. Also what the typed commands reach in them.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register()
+	{
+		Host.RegisterScene("Scene_Logo", Logo);
+	}
+
+	// The game's start: the logo scene, as the build's first scene.
+	public static void Start()
+	{
+		Register();
+		Host.LoadScene("Scene_Logo");
+	}
+
+	static void Logo()
+	{
+		GameObject logo = new GameObject("Logo");
+		logo.AddComponent<UITexture>();
+		logo.AddComponent<LogoFade>();
+	}
+
+	// NGUI's click on the named object (or path).
+	public static void Click(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go == null) { Console.WriteLine("! no active object " + name); return; }
+		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+	}
+
+	public static void Send(string objectName, string method, string arg)
+	{
+		GameObject go = GameObject.Find(objectName);
+		if (go == null) { Console.WriteLine("! no active object " + objectName); return; }
+		if (arg == null) { go.SendMessage(method); return; }
+		go.SendMessage(method, Parse(arg));
+	}
+
+	static object Parse(string arg)
+	{
+		int i;
+		float f;
+		if (int.TryParse(arg, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+		if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+		if (arg == "true" || arg == "false") return arg == "true";
+		return arg;
+	}
+
+	public static void Answer(int button, string text)
+	{
+		Console.WriteLine("! no dialog is open");
+	}
+
+	public static void Show()
+	{
+		foreach (GameObject go in Host.Objects())
+		{
+			if (!go.activeInHierarchy) continue;
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null) Console.WriteLine("label " + go.name + ": " + label.text);
+		}
+	}
+}
