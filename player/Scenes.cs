@@ -5,11 +5,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	public static void Register()
 	{
 		Host.RegisterScene("Scene_Logo", Logo);
+		// Host.RegisterScene("Scene_MainMenu", MainMenu);
 	}
 
 	// The game's start: the logo scene, as the build's first scene.
@@ -24,6 +25,35 @@ public static class Scenes
 		GameObject logo = new GameObject("Logo");
 		logo.AddComponent<UITexture>();
 		logo.AddComponent<LogoFade>();
+	}
+
+	// ---- building blocks ----
+	static GameObject Obj(string name, GameObject parent, bool active = true)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent.transform;
+		go.SetActive(active);
+		return go;
+	}
+	static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+	// An NGUI button: clicking it calls the handler with the object the scene gives (the button by default).
+	static GameObject Button(string name, GameObject parent, Action<GameObject> onClick, bool active = true)
+	{
+		GameObject go = Obj(name, parent, active);
+		Add<UISprite>(go).spriteName = name;
+		Add<UIButton>(go);
+		UIEventListener.Get(go).onClick += g => onClick(g);
+		return go;
+	}
+	static UILabel Label(string name, GameObject parent) { return Add<UILabel>(Obj(name, parent)); }
+	static UITexture Tex(string name, GameObject parent) { return Add<UITexture>(Obj(name, parent)); }
+	static Texture2D Art(string name) { return new Texture2D(1, 1) { name = name }; }
+	static AudioClip Clip(string name) { return new AudioClip { name = name }; }
+	static List<Texture> Arts(string name, int count)
+	{
+		List<Texture> list = new List<Texture>();
+		for (int i = 0; i < count; i++) list.Add(Art(name + i));
+		return list;
 	}
 
 	// NGUI's click on the named object (or path).

@@ -26,9 +26,17 @@ public class UITexture : UIWidget
 
 public class UIButton : MonoBehaviour { }
 
+// A changed value is handed on to onChange, as the scene wires it; Set is the user's drag ending at a value.
 public class UISlider : MonoBehaviour
 {
-	public float value = 1f;
+	float current = 1f;
+	public System.Action onChange;
+	public float value
+	{
+		get { return current; }
+		set { if (current == value) return; current = Mathf.Clamp01(value); if (onChange != null) onChange(); }
+	}
+	public void Set(float v) { value = v; }
 }
 
 // NGUI's click: the host's "click" sends OnClick to the object, and the listener calls its delegate.
