@@ -69,6 +69,14 @@ public static partial class Scenes
 		GameObject go = GameObject.Find(objectName);
 		if (go == null) { Console.WriteLine("! no active object " + objectName); return; }
 		if (arg == null) { go.SendMessage(method); return; }
+		// A trigger message carries the Collider of the object that touched it, named by the argument.
+		if (method == "OnTriggerEnter")
+		{
+			GameObject other = GameObject.Find(arg);
+			if (other == null) { Console.WriteLine("! no active object " + arg); return; }
+			go.SendMessage(method, other.GetComponent<Collider>());
+			return;
+		}
 		go.SendMessage(method, Parse(arg));
 	}
 
@@ -84,7 +92,7 @@ public static partial class Scenes
 
 	public static void Answer(int button, string text)
 	{
-		Console.WriteLine("! no dialog is open");
+		if (!com.UnityAlertViewPlugin.AlertViewWrapper.Answer(button, text)) Console.WriteLine("! no dialog is open");
 	}
 
 	public static void Show()

@@ -13,6 +13,7 @@ public abstract class EngineTest : IDisposable
 		Host.Out = null;
 		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
 		Host.Reset();
+		if (GameObject.Find(MMEgamePlugin.self.name) == null) new GameObject("Receiver#MMEgame").AddComponent<MMEgamePlugin>();
 	}
 
 	public virtual void Dispose() { }

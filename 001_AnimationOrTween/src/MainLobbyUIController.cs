@@ -184,8 +184,8 @@ public class MainLobbyUIController : MonoBehaviour
 		 // Expects two floats joined by '|'; fewer parts or non-numeric text throws.
 		 string[] split = value.Split('|');//0=music  1=Sound
 		
-		SoundVol.GetComponent<UISlider>().value = float.Parse(split[0]);
-		MusicVol.GetComponent<UISlider>().value = float.Parse(split[1]);
+		MusicVol.GetComponent<UISlider>().value = float.Parse(split[0]);
+		SoundVol.GetComponent<UISlider>().value = float.Parse(split[1]);
 		
 	}
 	

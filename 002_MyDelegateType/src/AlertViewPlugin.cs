@@ -21,7 +21,7 @@ public class AlertViewPlugin
         }
 
         // Titles are joined with U+FFFF, a non-character unlikely to appear in titles.
-        int alertId = showNativeAlertView(title, message, string.Join(m_separator0, buttonTitles));
+        int alertId = Application.isEditor ? showEditorAlertView(title, message, string.Join(m_separator0, buttonTitles)) : showNativeAlertView(title, message, string.Join(m_separator0, buttonTitles));
         if (callbackFunc != null) 
         {
             // A later call returning the same id replaces the earlier callback.

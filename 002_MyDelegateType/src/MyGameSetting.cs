@@ -7,8 +7,8 @@ public class MyGameSetting : MonoBehaviour
 	{
 		"En/",
 		"zh_TW/",
-		"zh_CN",
-		"Ja"
+		"zh_CN/",
+		"Ja/"
 	};
 
 	public static string LanPath = "En/";
@@ -136,10 +136,13 @@ public class MyGameSetting : MonoBehaviour
 		}
 		Read_Type = int.Parse(array[num++]);
 		ver = array[num++];
+		PlayerPrefs.SetString("NowGmaeVersion", ver);
 	}
 
 	private void Awake()
 	{
+		Init();
+		GameSaveLoad.Load();
 	}
 
 	private void Start()

@@ -6,8 +6,7 @@ using System;
 [Serializable]
 public class Global : MonoBehaviour
 {
-		[NonSerialized]
-		public static string LocalPath = "En/";
+		public static string LocalPath { get { return MyGameSetting.LanPath; } }
 		[NonSerialized]
 		public static string sVersion = "Ver 1.0"; // lite 모드 해제.
 		[NonSerialized]

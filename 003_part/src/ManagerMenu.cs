@@ -61,6 +61,8 @@ public class ManagerMenu : MonoBehaviour
 		SelectUI[3].Init(touchRect, info_tex, info_plist);
 		SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
 		SoundPlay.Self.PlayMusic();
+		// The NGUI settings' sliders start at the saved volumes ("music|sound").
+		GameObject.Find("UI Root").SendMessage("loadVolToGo", SoundManager.vol_music + "|" + SoundManager.vol_sound);
 		if (MMEgamePlugin.GetProvider() != 1)
 		{
 			if (Global.showGiftPack && Global.CanBuyPack())

@@ -11,7 +11,7 @@ public class MenuBegin : BaseUIClass
 	public List<GM2GUITouchAI> list_sprite;
 	public GM2GUITouchAI bg_sprite;
 	[NonSerialized]
-	private static MenuBegin self;
+	public static MenuBegin self;
 
 	public MenuBegin() : base()
 	{
@@ -300,6 +300,35 @@ public class MenuBegin : BaseUIClass
 			scaleSimple.Set_Key(1);
 			scaleSimple.Set_Enabled(false);
 			sprite.Add_ScaleAnimation(scaleSimple);
+		}
+	}
+
+	// The NGUI main menu's Shop, Start, Exit and gift buttons (through SendToJavaScript): as buttons 11, 2, 9 and 13.
+	public virtual void IapToGO()
+	{
+		ManagerLobby.firstState = EM_LobbyState.iap;
+		Application.LoadLevel("Scene_Lobby");
+	}
+
+	public virtual void StartToGo()
+	{
+		Application.LoadLevel("Scene_Lobby");
+	}
+
+	public virtual void ExitToGo()
+	{
+		onQuitGame(0);
+	}
+
+	public virtual void giftPackToGO()
+	{
+		if (Global.showGiftPack && Global.CanBuyPack())
+		{
+			PanelGiftPack.ShowPanel();
+		}
+		else if (!Global.isGetBeginnerGift)
+		{
+			PanelGiftBeginner.ShowPanel();
 		}
 	}
 

@@ -24,6 +24,9 @@ public class MenuOption : BaseUIClass
 	/// </summary>
 	private bool bfirst;
 
+	[NonSerialized]
+	public static MenuOption self;
+
 	public MenuOption()
 	{
 		bfirst = true;
@@ -36,6 +39,7 @@ public class MenuOption : BaseUIClass
 		this.list_info_tex = list_info_tex;
 		keyState = 1;
 		mat = new Material[2];
+		self = this;
 	}
 
 	public override void CheckIn()
@@ -260,6 +264,17 @@ public class MenuOption : BaseUIClass
 		// Screen pixels are converted to sprite coordinates so the knob follows the touch rect.
 		pos.x += iPhoneConver.ScreenPosToGm2Pos(new Vector2((float)shift_x, 0f)).x;
 		list_sprite[option].SetPos(pos.x, pos.y);
+	}
+
+	// The NGUI settings' "music|sound": both volumes applied and saved.
+	public virtual void Set_SaveOption(string volData)
+	{
+		string[] vol = volData.Split('|');
+		SoundManager.vol_music = float.Parse(vol[0]);
+		SoundManager.vol_sound = float.Parse(vol[1]);
+		SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
+		SoundPlay.Self.Set_SoundVol(SoundManager.vol_sound);
+		SaveOption();
 	}
 
 	private void SaveOption()

@@ -120,17 +120,23 @@ public class PanelGiftBeginner : MonoBehaviour
 			}
 			else if (index2 == 1)
 			{
-				// Buttons stay off while payment is pending to block a second purchase; only the
-				// fail callback turns them back on.
-				buttonTouch.SwitchAll(false);
-				object obj = ChinaMobileTool.tableCommodity["GiftBeginner"];
-				ChinaMobileTool.self.DirectPay((string)RuntimeServices.Coerce(obj, typeof(string)), "pack", OnBillingSuccess, OnBillingFail);
+				OnBuyBeginnerToGo();
 			}
 			isTouchDown = false;
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
 		}
+	}
+
+	// The buy button's purchase, also sent by the NGUI beginner window (GiftPackMag "Beginner").
+	public virtual void OnBuyBeginnerToGo()
+	{
+		// Buttons stay off while payment is pending to block a second purchase; only the
+		// fail callback turns them back on.
+		buttonTouch.SwitchAll(false);
+		object obj = ChinaMobileTool.tableCommodity["GiftBeginner"];
+		ChinaMobileTool.self.DirectPay((string)RuntimeServices.Coerce(obj, typeof(string)), "pack", OnBillingSuccess, OnBillingFail);
 	}
 
 	public virtual void OnBillingSuccess(string flag)
@@ -156,6 +162,7 @@ public class PanelGiftBeginner : MonoBehaviour
 		GameSaveLoad.SaveGold();
 		GameSaveLoad.SaveGetBeginnerGift();
 		Global.isGetBeginnerGift = true;
+		PlayerPrefs.SetInt("isBuyBeginnerPack", 1);
 		MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(44), new string[1]
 		{
 			MyTips.GetTip(42)

@@ -15,5 +15,10 @@ public static class AndroidDevice
 		SimType = 0;
 		MusicEnabled = true;
 		pays = false;
+		// The plugin sides start over too: no open dialog, store product or session.
+		com.UnityAlertViewPlugin.AlertViewWrapper.Reset();
+		com.UnityGoogleIapPlugin.GoogleIapWrapper.Reset();
+		GameCenterPeer2PeerPlugin.Reset();
+		GameCenterMultiplayerPlugin.Reset();
 	}
 }

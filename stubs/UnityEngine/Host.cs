@@ -47,6 +47,8 @@ namespace UnityEngine
 		// emptied, or read back from the prefs file when keepPrefs (a restart of the game).
 		public static void Reset(bool keepPrefs = false)
 		{
+			// What the last run left behind is gone: a reference kept in a static now equals null.
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); destroyQueue.Clear(); scenes.Clear(); prefabs.Clear(); later.Clear(); inputQueue.Clear();
 			input = new InputFrame();
 			pendingLevel = null; LoadedLevel = ""; QuitRequested = false; IsEditor = false; pressedButton = null;
@@ -81,8 +83,13 @@ namespace UnityEngine
 			}
 			LoadedLevel = name;
 			Debug.Log("[scene] " + name);
-			build();
+			// As a scene loads, Awake runs once every object and field is in place.
+			loading = true;
+			try { build(); }
+			finally { loading = false; }
+			foreach (GameObject go in SceneObjects()) if (go.transform.parent == null && go.activeInHierarchy) Awaken(go);
 		}
+		static bool loading;
 		internal static void RequestLoad(string name) { pendingLevel = name; }
 
 		// Runs one work item on a later frame (after delaySeconds of unscaled time), never inside the caller.
@@ -192,7 +199,7 @@ namespace UnityEngine
 		}
 		internal static void AwakeComponent(Component c)
 		{
-			if (c is MonoBehaviour m && !m.awoken && m.go.activeInHierarchy)
+			if (c is MonoBehaviour m && !m.awoken && !loading && m.go.activeInHierarchy)
 			{
 				m.awoken = true;
 				Call(m, "Awake");
