@@ -6,6 +6,14 @@ public static partial class Scenes
 {
 	static void MainMenu()
 	{
+		GameObject gui = Obj("GUI", null);
+		Add<ImageLoad>(gui);
+		Add<ManagerText>(gui);
+		Add<SoundPlay>(gui);
+		Add<ManagerMenu>(gui);
+		// The gift panels that the NGUI gift windows reach through SendToJavaScript, hidden until shown.
+		Add<PanelGiftBeginner>(Obj("PanelGiftBeginner", null));
+		Add<PanelGiftPack>(Obj("PanelGiftPack", null));
 		GameObject root = NguiRoot();
 		MainLobbyUIController ui = root.GetComponent<MainLobbyUIController>();
 		GameObject window = ui.window;
@@ -150,7 +158,7 @@ public static partial class Scenes
 	{
 		GiftPackMag gifts = Add<GiftPackMag>(root);
 		gifts.FirestUIPanel = Obj("FirstUIPanel", root);
-		gifts.WindowBigPack = Obj("BigPackWindow", root, false);
+		gifts.WindowBigPack = Obj("BigPackWindow", root);
 		gifts.WindowBeginner = Obj("BeginnerWindow", root, false);
 		List<GameObject> packs = new List<GameObject>();
 		foreach (string pack in new[] { "Item", "Summon", "Kevin", "Bob" }) packs.Add(Button(pack, gifts.WindowBigPack, gifts.BuyToGo));

@@ -22,6 +22,7 @@ public static partial class Scenes
 
 	static void Logo()
 	{
+		new GameObject("GameSetting").AddComponent<MyGameSetting>();
 		GameObject logo = new GameObject("Logo");
 		logo.AddComponent<UITexture>();
 		logo.AddComponent<LogoFade>();
@@ -95,13 +96,20 @@ public static partial class Scenes
 		if (!com.UnityAlertViewPlugin.AlertViewWrapper.Answer(button, text)) Console.WriteLine("! no dialog is open");
 	}
 
+	// What is visible now: the GM2 sprites and texts, the active NGUI objects and their label texts.
 	public static void Show()
 	{
 		foreach (GameObject go in Host.Objects())
 		{
 			if (!go.activeInHierarchy) continue;
-			UILabel label = go.GetComponent<UILabel>();
-			if (label != null) Console.WriteLine("label " + go.name + ": " + label.text);
+			GUIManager mgr = go.GetComponent<GUIManager>();
+			if (mgr != null)
+				foreach (GM2GUITouchAI s in mgr.list_sprite)
+					if (s.visible) Console.WriteLine("sprite " + s.name + " at " + s.pos + (s.scale != Vector2.one ? " x" + s.scale.x : "") + (s.color != Color.white ? " " + s.color : ""));
+			GUITextObj text = go.GetComponent<GUITextObj>();
+			if (text != null && text.enabled) Console.WriteLine("text \"" + text.text + "\" at " + text.pos);
+			if (go.GetComponent<UILabel>() != null) Console.WriteLine("label " + go.name + ": " + go.GetComponent<UILabel>().text);
+			else if (go.GetComponent<UIWidget>() != null || go.GetComponent<UIButton>() != null) Console.WriteLine("ngui " + go.name);
 		}
 	}
 }

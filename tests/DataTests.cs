@@ -7,7 +7,7 @@ using Xunit;
 public class DataTests : EngineTest
 {
 	// The launch object: its Awake reads the settings and the saved data.
-	static void Launch() { new GameObject("GameSetting").AddComponent<MyGameSetting>(); }
+	static void Launch() { Scenes.Start(); }
 
 	[Fact]
 	public void ActivationCodeNeedsTheWeightedSumInBoundsAndWorksOnce()

@@ -25,6 +25,10 @@ public class ManagerLobby : MonoBehaviour
 	private GM2GUITouchAI bg_sprite;
 	[NonSerialized]
 	public static bool bIap;
+	[NonSerialized]
+	public static ManagerLobby self;
+	// False while an NGUI window is open over the lobby: the screens take no input.
+	public bool isCanDo = true;
 
 	public ManagerLobby() : base()
 	{
@@ -51,6 +55,7 @@ public class ManagerLobby : MonoBehaviour
 
 	public virtual void Awake()
 	{
+		self = this;
 		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "RoleCaption"), list_rolecaption);
 		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "StoreCaption"), list_storecaption);
 		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "WeaponCaption"), list_weaponcaption);
@@ -90,6 +95,10 @@ public class ManagerLobby : MonoBehaviour
 
 	public virtual void Update()
 	{
+		if (!isCanDo)
+		{
+			return;
+		}
 		int next;
 		bool flag = true;
 		if (bIap == flag)

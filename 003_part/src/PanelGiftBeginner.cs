@@ -85,9 +85,15 @@ public class PanelGiftBeginner : MonoBehaviour
 
 	public virtual void Awake()
 	{
+		// Placed in the scene, the panel is the one SendToJavaScript reaches, hidden until ShowPanel.
+		self = this;
 		if (!Initial())
 		{
 			enabled = false;
+		}
+		else
+		{
+			Close();
 		}
 	}
 

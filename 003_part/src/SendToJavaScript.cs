@@ -204,7 +204,7 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 		{
 			Set_Gold(5000);
 			UnityEngine.PlayerPrefs.SetInt("FantasyCoins", UnityEngine.PlayerPrefs.GetInt("FantasyCoins") + 88);
-			UnityEngine.GameObject.Find("LobbyMenu").SendMessage("SetFantastCoins");
+			UnityEngine.GameObject.Find("LobbyMenu").SendMessage("SetFantasyCoins");
 			UnityEngine.GameObject.Find("RareBoxPanel").SendMessage("CloseWindow");
 			UnityEngine.GameObject.Find("LuckySpin").SendMessage("OpFreeGoPopUp");
 		}
