@@ -10,7 +10,8 @@ public static partial class Scenes
 	public static void Register()
 	{
 		Host.RegisterScene("Scene_Logo", Logo);
-		// Host.RegisterScene("Scene_MainMenu", MainMenu);
+		Host.RegisterScene("Scene_MainMenu", MainMenu);
+		RegisterLobbyAndStage();
 	}
 
 	// The game's start: the logo scene, as the build's first scene.

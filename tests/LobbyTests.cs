@@ -9,6 +9,7 @@ public class LobbyTests : EngineTest
 	{
 		Scenes.RegisterLobbyAndStage();
 		GameSaveLoad.Load();
+		ButtonTouch.lockTouch = false;
 		ManagerLobby.firstState = EM_LobbyState.role;
 		LobbyMap.level = 0;
 	}

@@ -62,7 +62,7 @@ public class MenuTests : EngineTest
 		Assert.Equal(116f / 236f, PlayerPrefs.GetFloat("MUSICVOL"), 4);
 		Host.Reset(keepPrefs: true);
 		Menu();
-		Assert.Equal(116f / 236f, GameObject.Find("MusicVol").GetComponent<UISlider>().value, 4);
+		Assert.Equal(116f / 236f, MainLobbyUIController.Instance.MusicVol.GetComponent<UISlider>().value, 4);
 		Click("Setting");
 		GameObject.Find("SoundVol").GetComponent<UISlider>().value = 0.3f;
 		Click("Back");
