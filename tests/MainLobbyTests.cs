@@ -7,11 +7,9 @@ public class MainLobbyTests : EngineTest
 {
 	static void MainMenu()
 	{
-		Scenes.Register();
-		Host.LoadScene("Scene_MainMenu");
+		Launch("Scene_MainMenu");
 		Host.Run(0.3f);
 	}
-	static void Click(string name) { Scenes.Click(name); Host.Run(0.1f); }
 	static bool Active(string name) { return GameObject.Find(name) != null; }
 	static string Yesterday() { return DateTime.Today.AddDays(-1).ToString(); }
 

@@ -11,9 +11,7 @@ public class MenuTests : EngineTest
 	static void Menu(int provider = 1)
 	{
 		AndroidDevice.Provider = provider;
-		new GameObject("GameSetting").AddComponent<MyGameSetting>();
-		Scenes.Register();
-		Host.LoadScene("Scene_MainMenu");
+		Launch("Scene_MainMenu");
 		Host.Frame();
 	}
 
@@ -21,7 +19,6 @@ public class MenuTests : EngineTest
 	static void Tap(float x, float y) { Host.Tap(x, 480 - y); Host.Run(0.1f); }
 	static void Drag(float x1, float x2, float y) { Host.Drag(x1, 480 - y, x2, 480 - y, 1); Host.Run(0.1f); }
 	static GM2GUITouchAI Sprite(string list, int i) { return ImageLoad.self.Get_Mgrinfo(list).list_sprite[i]; }
-	static void Click(string name) { Scenes.Click(name); Host.Run(0.1f); }
 
 	[Fact]
 	public void BeginButtonsLeadToTheLobbyItsShopAndQuit()
