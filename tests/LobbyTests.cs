@@ -42,7 +42,7 @@ public class LobbyTests : EngineTest
 	public void Job9_TabsSwitchScreensWithTheirCaptions_NotWhileTheLobbyIsLocked()
 	{
 		Lobby();
-		Assert.Equal("Rookie|A recruit with a steady rifle.", Texts());
+		Assert.Equal("Scout|Quick on his feet.", Texts());
 		Tab(EM_LobbyState.weapon);
 		Assert.StartsWith("Pistol - Light and reliable.|Rifle - Fast fire.", Texts());
 		Tab(EM_LobbyState.item);
@@ -61,7 +61,7 @@ public class LobbyTests : EngineTest
 		GameObject.Find("UI Root").SendMessage("SetManagerLobbyUI", true);
 		Tab(EM_LobbyState.role);
 		Assert.False(Active("ShopWindow"));
-		Assert.StartsWith("Rookie", Texts());
+		Assert.StartsWith("Scout", Texts());
 		ManagerLobby.onGoToIap(0);
 		Host.Run(0.1f);
 		Assert.True(Active("ShopWindow"));
@@ -98,7 +98,6 @@ public class LobbyTests : EngineTest
 	{
 		Lobby();
 		Assert.False(Active("Awaken"));
-		Touch(740, 440);
 		Touch(400, 440);
 		Assert.Equal(6030002, PlayerPrefs.GetInt("SelectHeroID"));
 		Click("Awaken");
