@@ -44,11 +44,12 @@ public static class Program
 
 	static void Run(string line)
 	{
-		string[] p = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		// Words split at spaces; a name with spaces goes in double quotes ("UI Root").
+		string[] p = System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 		float F(int i) { return float.Parse(p[i], CultureInfo.InvariantCulture); }
 		switch (p[0])
 		{
-		case "click": Scenes.Click(line.Substring(6).Trim()); Settle(); break;
+		case "click": Scenes.Click(string.Join(" ", p.Skip(1))); Settle(); break;
 		// GM2 screens: pixels from the top-left corner, as `show` prints them; Unity's touches count from the bottom.
 		case "touch": Host.Tap(F(1), Screen.height - F(2)); Settle(); break;
 		case "drag": Host.Drag(F(1), Screen.height - F(2), F(3), Screen.height - F(4)); Settle(); break;

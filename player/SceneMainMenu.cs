@@ -21,7 +21,7 @@ public static partial class Scenes
 
 		GameObject[] childs = new GameObject[9];
 		string[] names = { "Info", "Help", "Setting", "Sing", "Gift", "Spin", "Shop", "Start", "Exit" };
-		for (int i = 0; i < names.Length; i++) childs[i] = Button(names[i], window, ui.Open, names[i] != "Gift");
+		for (int i = 0; i < names.Length; i++) childs[i] = Button(names[i], window, ui.Open);
 		ui.WindowChilds = childs;
 		Add<dx_moregame>(Button("moregame", window, ui.Open));
 		ui._TopPanel = Obj("TopPanel", root);
