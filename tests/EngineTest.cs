@@ -27,7 +27,8 @@ public abstract class EngineTest : IDisposable
 	}
 
 	// NGUI's click on a named object, and the frames after it.
-	protected static void Click(string name) { Scenes.Click(name); Host.Run(0.1f); }
+	protected static void Click(string name) { Scenes.Click(name); Host.Run(0.3f); }
+	protected static bool Active(string name) { return GameObject.Find(name) != null; }
 
 	protected static bool Logged(string text) { return Host.Log.Exists(l => l.Contains(text)); }
 }

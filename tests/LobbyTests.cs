@@ -18,8 +18,6 @@ public class LobbyTests : EngineTest
 	// The player's `touch X Y` (pixels from the top-left); the lobby's tabs sit along the top.
 	static void Touch(float x, float y) { Host.Tap(x, 480 - y); Host.Run(0.1f); }
 	static void Tab(EM_LobbyState s) { Touch(65 + 110 * (int)s, 35); }
-	static void Click(string name) { GameObject.Find(name).SendMessage("OnClick"); Host.Run(0.3f); }
-	static bool Active(string name) { return GameObject.Find(name) != null; }
 	static string Texts()
 	{
 		List<string> shown = new List<string>();

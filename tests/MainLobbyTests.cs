@@ -10,7 +10,6 @@ public class MainLobbyTests : EngineTest
 		Launch("Scene_MainMenu");
 		Host.Run(0.3f);
 	}
-	static bool Active(string name) { return GameObject.Find(name) != null; }
 	static string Yesterday() { return DateTime.Today.AddDays(-1).ToString(); }
 
 	[Fact]
