@@ -12,11 +12,7 @@ public static partial class Scenes
 
 	static void Lobby()
 	{
-		GameObject gui = Obj("GUI", null);
-		Add<ImageLoad>(gui);
-		Add<ManagerText>(gui);
-		Add<SoundPlay>(gui);
-		Add<ManagerLobby>(gui);
+		Add<ManagerLobby>(Gm2Root());
 		GameObject root = NguiRoot();
 		LuckySpin(root, Obj("Spin", root));
 

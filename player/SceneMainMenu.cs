@@ -6,11 +6,7 @@ public static partial class Scenes
 {
 	static void MainMenu()
 	{
-		GameObject gui = Obj("GUI", null);
-		Add<ImageLoad>(gui);
-		Add<ManagerText>(gui);
-		Add<SoundPlay>(gui);
-		Add<ManagerMenu>(gui);
+		Add<ManagerMenu>(Gm2Root());
 		// The gift panels that the NGUI gift windows reach through SendToJavaScript, hidden until shown.
 		Add<PanelGiftBeginner>(Obj("PanelGiftBeginner", null));
 		Add<PanelGiftPack>(Obj("PanelGiftPack", null));

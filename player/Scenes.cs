@@ -58,6 +58,16 @@ public static partial class Scenes
 		return list;
 	}
 
+	// The GM2 side's "GUI": its sprite lists, texts and sounds.
+	static GameObject Gm2Root()
+	{
+		GameObject gui = Obj("GUI", null);
+		Add<ImageLoad>(gui);
+		Add<ManagerText>(gui);
+		Add<SoundPlay>(gui);
+		return gui;
+	}
+
 	// NGUI's click on the named object (or path).
 	public static void Click(string name)
 	{
