@@ -15,7 +15,6 @@ public class SoundPlay : MonoBehaviour
 		Self = this;
 		source = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		source.loop = true;
-		source.playOnAwake = false;
 		source.volume = SoundManager.vol_music;
 	}
 

@@ -51,12 +51,6 @@ namespace UnityScript.Lang
 		public void Add(object value) { items.Add(value); }
 		public int Push(object value) { items.Add(value); return items.Count; }
 		public void Clear() { items.Clear(); }
-		public System.Array ToBuiltin(Type type)
-		{
-			System.Array result = System.Array.CreateInstance(type, items.Count);
-			for (int i = 0; i < items.Count; i++) result.SetValue(items[i], i);
-			return result;
-		}
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}
 }

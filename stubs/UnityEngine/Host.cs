@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		// Clock: scaled time drives Time.time and WaitForSeconds, unscaled time drives realtimeSinceStartup.
 		internal static double time, unscaledTime;
-		internal static int frameCount;
 		internal static float timeScale = 1f;
 
 		public static readonly List<string> Log = new List<string>();
@@ -52,7 +51,7 @@ namespace UnityEngine
 			objects.Clear(); destroyQueue.Clear(); scenes.Clear(); prefabs.Clear(); later.Clear(); inputQueue.Clear();
 			input = new InputFrame();
 			pendingLevel = null; LoadedLevel = ""; QuitRequested = false; IsEditor = false; pressedButton = null;
-			time = unscaledTime = 0; frameCount = 0; timeScale = 1f;
+			time = unscaledTime = 0; timeScale = 1f;
 			ScreenWidth = 800; ScreenHeight = 480;
 			Log.Clear(); GuiLines.Clear();
 			Resources.cache.Clear();
@@ -133,7 +132,6 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			frameCount++;
 			input = inputQueue.Count > 0 ? inputQueue.Dequeue() : new InputFrame();
 			GuiLines.Clear();
 			foreach (KeyValuePair<double, Action> item in new List<KeyValuePair<double, Action>>(later))

@@ -36,7 +36,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Host.QueueDestroy(obj); }
 		public static void Destroy(Object obj, float t) { if (t <= 0) Host.QueueDestroy(obj); else Host.Later(() => Host.QueueDestroy(obj), t); }
-		public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -53,21 +52,6 @@ namespace UnityEngine
 			return o;
 		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
-			if (go != null) go.transform.position = position;
-			return o;
-		}
-	}
-
-	public struct Quaternion
-	{
-		public Vector3 eulerAngles;
-		public static Quaternion identity { get { return new Quaternion(); } }
-		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { eulerAngles = new Vector3(x, y, z) }; }
-		public static Quaternion Euler(Vector3 e) { return new Quaternion { eulerAngles = e }; }
 	}
 
 	public sealed class GameObject : Object
@@ -80,10 +64,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -133,23 +113,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (!c.destroyed && c.GetType().Name == type) return c;
 			return null;
 		}
-		public T[] GetComponents<T>()
-		{
-			List<T> list = new List<T>();
-			foreach (Component c in components) if (!c.destroyed && c is T t) list.Add(t);
-			return list.ToArray();
-		}
-		public T GetComponentInChildren<T>()
-		{
-			T mine = GetComponent<T>();
-			if (mine != null) return mine;
-			foreach (Transform child in tr.children)
-			{
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) return found;
-			}
-			return default(T);
-		}
 
 		public void SendMessage(string methodName) { Host.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { Host.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
@@ -188,8 +151,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public Component GetComponent(string type) { return go.GetComponent(type); }
-		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public void SendMessage(string methodName) { go.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
@@ -218,10 +179,6 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 1 ? new[] { value } : new object[0];
 			return Host.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in coroutines) if (c.methodName == methodName) c.done = true; }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
-		public void Invoke(string methodName, float time) { Host.Later(() => { if (this) Host.Call(this, methodName); }, time); }
 	}
 
 	public class YieldInstruction { }
@@ -248,13 +205,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Vector3 localEulerAngles { get; set; }
-		public Vector3 eulerAngles
-		{
-			get { return parentTr == null ? localEulerAngles : parentTr.eulerAngles + localEulerAngles; }
-			set { localEulerAngles = parentTr == null ? value : value - parentTr.eulerAngles; }
-		}
-		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { localEulerAngles = value.eulerAngles; } }
-		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 		// World position: the parents' positions added up (no rotation or scale in this stand-in).
 		public Vector3 position
 		{
@@ -278,7 +228,6 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentTr == null ? this : parentTr.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		// A child by name, or by path "a/b" below this transform.
 		public Transform Find(string name)
 		{

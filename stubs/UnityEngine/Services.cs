@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float unscaledDeltaTime { get { return Host.FrameStep; } }
 		public static float time { get { return (float)Host.time; } }
 		public static float realtimeSinceStartup { get { return (float)Host.unscaledTime; } }
-		public static int frameCount { get { return Host.frameCount; } }
 		public static float timeScale { get { return Host.timeScale; } set { Host.timeScale = value; } }
 	}
 
@@ -43,10 +42,6 @@ namespace UnityEngine
 		public static int touchCount { get { return Host.input.touches.Count; } }
 		public static Touch GetTouch(int index) { return Host.input.touches[index]; }
 		public static Touch[] touches { get { return Host.input.touches.ToArray(); } }
-		public static Vector3 mousePosition { get { return touchCount > 0 ? (Vector3)GetTouch(0).position : Vector3.zero; } }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && touchCount > 0 && GetTouch(0).phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && touchCount > 0 && GetTouch(0).phase == TouchPhase.Ended; }
-		public static bool GetMouseButton(int button) { return button == 0 && touchCount > 0 && GetTouch(0).phase != TouchPhase.Ended; }
 	}
 
 	public static class Debug
@@ -79,7 +74,6 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { values[key] = value; Save(); }
 		public static void SetString(string key, string value) { values[key] = value; Save(); }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 		public static IEnumerable<KeyValuePair<string, object>> All() { return new SortedDictionary<string, object>(values); }
 
@@ -178,13 +172,9 @@ namespace UnityEngine
 		readonly string content;
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(content); } }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return Activator.CreateInstance<T>(); }
-	}
+	public class ScriptableObject : Object { }
 
 	public class Shader : Object
 	{
@@ -212,9 +202,6 @@ namespace UnityEngine
 		Color[] pixels;
 		public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
 		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-		public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
 		public void Apply() { }
 	}
 
@@ -231,12 +218,9 @@ namespace UnityEngine
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1f;
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 		public bool isPlaying { get { return playing && clip != null && (loop || Host.unscaledTime < startedAt + clip.length); } }
 		public void Play() { playing = true; startedAt = Host.unscaledTime; }
-		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip) { if (clip != null) oneShots.Add(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { PlayOneShot(clip); }
 	}
