@@ -43,8 +43,7 @@ public static partial class Scenes
 	{
 		GameObject go = Obj(name, parent, active);
 		Add<UISprite>(go).spriteName = name;
-		Add<UIButton>(go);
-		UIEventListener.Get(go).onClick += g => onClick(g);
+		Add<UIButton>(go).onClick = () => onClick(go);
 		return go;
 	}
 	static UILabel Label(string name, GameObject parent) { return Add<UILabel>(Obj(name, parent)); }

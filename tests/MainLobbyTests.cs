@@ -150,10 +150,10 @@ public class MainLobbyTests : EngineTest
 	[Fact]
 	public void GiftPackWindowsCloseWhenEveryPackIsBought()
 	{
+		// Packs bought in an earlier session are greyed from the start.
+		foreach (string pack in new[] { "Item", "Summon", "Kevin" }) PlayerPrefs.SetInt("isBuy" + pack + "Pack", 1);
 		MainMenu();
 		GiftPackMag gifts = GiftPackMag.Instance;
-		foreach (string pack in new[] { "Item", "Summon", "Kevin" }) PlayerPrefs.SetInt("isBuy" + pack + "Pack", 1);
-		gifts.checkUI();
 		Assert.True(gifts.WindowBigPack.activeSelf);
 		Assert.False(gifts.PackBuyBtns[0].GetComponent<UIButton>().enabled);
 		PlayerPrefs.SetInt("isBuyBobPack", 1);

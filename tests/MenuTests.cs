@@ -57,14 +57,21 @@ public class MenuTests : EngineTest
 		Tap(70, 50);
 		Assert.True(Sprite("menu00", 1).visible);
 		Assert.Equal(116f / 236f, PlayerPrefs.GetFloat("MUSICVOL"), 4);
+		Click("Setting");
+		Click("Back");
+		Assert.Equal(116f / 236f, PlayerPrefs.GetFloat("MUSICVOL"), 4);
 		Host.Reset(keepPrefs: true);
 		Menu();
 		Assert.Equal(116f / 236f, MainLobbyUIController.Instance.MusicVol.GetComponent<UISlider>().value, 4);
+		Tap(400, 330);
+		Tap(70, 50);
 		Click("Setting");
 		GameObject.Find("SoundVol").GetComponent<UISlider>().value = 0.3f;
 		Click("Back");
 		Assert.Equal(0.3f, PlayerPrefs.GetFloat("SOUNDVOL"), 4);
 		Assert.Equal(116f / 236f, SoundManager.vol_music, 4);
+		// The GM2 sound knob moved to 0.3 of its 236-pixel track.
+		Assert.Equal(282 + (int)(0.3f * 236), (int)MenuOption.self.buttonTouch.touchRect[6].rect.x);
 	}
 
 	[Fact]
@@ -148,6 +155,11 @@ public class MenuTests : EngineTest
 		Tap(620, 110);
 		Assert.False(Sprite("GiftBeginner", 0).visible);
 		Assert.False(ButtonTouch.lockTouch);
+		// From the NGUI beginner window, the unpaid buy button comes back.
+		Click("CloseFirst");
+		Click("Gift");
+		Click("Beginner");
+		Assert.True(Active("Beginner"));
 	}
 
 	[Fact]
@@ -165,7 +177,7 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
-	public void APaidPackStartsTheDaysWaitAndIsGreyedOnTheNextRefresh()
+	public void APaidPackStartsTheDaysWaitAndIsGreyedAtOnce()
 	{
 		AndroidDevice.PayForTest(true);
 		Menu();
@@ -173,12 +185,16 @@ public class MenuTests : EngineTest
 		Assert.Equal(1, PlayerPrefs.GetInt("isBuyItemPack"));
 		Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd"), PlayerPrefs.GetString("BUYPACKTIME"));
 		Assert.False(Global.CanBuyPack());
+		Assert.False(GameObject.Find("Item").GetComponent<UIButton>().enabled);
 		Tap(400, 320);
 		Assert.Null(GameObject.Find("MyPopPanel"));
 		AndroidDevice.PayForTest(false);
 		Click("Summon");
 		Assert.Equal(0, PlayerPrefs.GetInt("isBuySummonPack"));
-		Assert.False(GameObject.Find("Item").GetComponent<UIButton>().enabled);
 		Assert.True(GameObject.Find("Summon").GetComponent<UIButton>().enabled);
+		// The greyed pack takes no click, so nothing is charged again.
+		Host.Log.Clear();
+		Click("Item");
+		Assert.False(Logged("DirectPay"));
 	}
 }

@@ -19,8 +19,10 @@ public class GiftPackMag : MonoBehaviour
 		Instance = this;//Refresh Ref Code
 	}
 	
+	// Packs bought in an earlier session are greyed from the start.
 	void Start()
 	{
+		checkUI();
 	}
 	
 	/// <summary>

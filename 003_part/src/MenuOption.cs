@@ -274,12 +274,27 @@ public class MenuOption : BaseUIClass
 		SoundManager.vol_sound = float.Parse(vol[1]);
 		SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
 		SoundPlay.Self.Set_SoundVol(SoundManager.vol_sound);
+		// Knobs already placed move to the saved volumes; an unvisited screen places them on its first visit.
+		if (!bfirst)
+		{
+			Move_Knob(5, 9, SoundManager.vol_music);
+			Move_Knob(6, 10, SoundManager.vol_sound);
+		}
 		SaveOption();
+	}
+
+	private void Move_Knob(int index, int option, float vol)
+	{
+		int num = x_min + (int)(vol * (float)(x_max - x_min)) - (int)buttonTouch.touchRect[index].rect.x;
+		buttonTouch.touchRect[index].rect.x += num;
+		Set_vol_pos(option, num);
 	}
 
 	private void SaveOption()
 	{
 		GameSaveLoad.SaveVol_Music();
 		GameSaveLoad.SaveVol_Sound();
+		// The NGUI settings' sliders follow the saved volumes.
+		GameObject.Find("UI Root").SendMessage("loadVolToGo", SoundManager.vol_music + "|" + SoundManager.vol_sound);
 	}
 }

@@ -178,6 +178,11 @@ public class PanelGiftBeginner : MonoBehaviour
 	public virtual void OnBillingFail()
 	{
 		buttonTouch.SwitchAll(true);
+		// The NGUI beginner window gets its buy button back.
+		if (GiftPackMag.Instance != null)
+		{
+			GiftPackMag.Instance.checkUI();
+		}
 	}
 
 	public virtual void OnGoLobby(int index)

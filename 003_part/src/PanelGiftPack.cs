@@ -122,6 +122,7 @@ public class PanelGiftPack : MonoBehaviour
 		Global.buyPackTime = DateTime.Now.ToString("yyyy/MM/dd");
 		PlayerPrefs.SetString(SAVEDATATAG.BUYPACKTIME.ToString(), Global.buyPackTime);
 		PlayerPrefs.SetInt("isBuy" + packName + "Pack", 1);
+		RefreshNgui();
 		MyPopPanel.CreatePanel(string.Empty, MyTips.GetTip(44), new string[1]
 		{
 			MyTips.GetTip(42)
@@ -131,6 +132,16 @@ public class PanelGiftPack : MonoBehaviour
 	public virtual void OnBillingFail()
 	{
 		buttonTouch.SwitchAll(true);
+		RefreshNgui();
+	}
+
+	// The NGUI pack windows show the answer at once: a paid pack greyed, the others buyable.
+	private void RefreshNgui()
+	{
+		if (GiftPackMag.Instance != null)
+		{
+			GiftPackMag.Instance.checkUI();
+		}
 	}
 
 	public virtual void OnClosePop(int index)

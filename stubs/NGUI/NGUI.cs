@@ -24,7 +24,12 @@ public class UITexture : UIWidget
 	public Texture mainTexture;
 }
 
-public class UIButton : MonoBehaviour { }
+// A click (the host's OnClick) runs onClick only while the button is enabled, as a disabled NGUI button takes none.
+public class UIButton : MonoBehaviour
+{
+	public System.Action onClick;
+	public void OnClick() { if (enabled && onClick != null) onClick(); }
+}
 
 // A changed value is handed on to onChange, as the scene wires it; Set is the user's drag ending at a value.
 public class UISlider : MonoBehaviour
@@ -45,11 +50,6 @@ public class UIEventListener : MonoBehaviour
 	public delegate void VoidDelegate(GameObject go);
 	public VoidDelegate onClick;
 
-	public static UIEventListener Get(GameObject go)
-	{
-		UIEventListener listener = go.GetComponent<UIEventListener>();
-		return listener != null ? listener : go.AddComponent<UIEventListener>();
-	}
 	public void OnClick() { if (onClick != null) onClick(gameObject); }
 }
 
