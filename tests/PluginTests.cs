@@ -65,10 +65,16 @@ public class PluginTests : EngineTest
 		InAppPurchasePlugin.purchaseProduct("gold");
 		Host.Frame();
 		Assert.True(InAppPurchasePlugin.isProductPurchased("gold"));
+		// On the phone the store answers the restore on a later frame: nothing owned, finished.
+		bool finished = false;
+		InAppPurchasePlugin.onRestoreCompletedTransactionsFinished += () => finished = true;
+		InAppPurchasePlugin.restoreCompletedTransactions();
+		Assert.False(InAppPurchasePlugin.isProductPurchased("gold") || InAppPurchasePlugin.isInAppPurchaseUpdated);
+		Host.Frame();
+		Assert.True(InAppPurchasePlugin.isInAppPurchaseUpdated && finished);
 		Host.IsEditor = true;
 		InAppPurchasePlugin.restoreCompletedTransactions();
 		Assert.True(InAppPurchasePlugin.isInAppPurchaseUpdated);
-		Assert.False(InAppPurchasePlugin.isProductPurchased("gold"));
 		InAppPurchasePlugin.setInAppPurchaseAutoUpdate(false);
 	}
 
@@ -135,10 +141,16 @@ public class PluginTests : EngineTest
 	{
 		GoogleAnalytics.Init("UA-1", "Menu");
 		GoogleAnalytics.TrackEvent("shop", "buy", "gold", 3);
+		GoogleAnalytics.TrackPageView("Lobby");
+		GoogleAnalytics.SetCustomVariableAtIndex(1, "hero", "Kevin");
 		GoogleAnalytics.StopTrack();
+		GoogleAnalytics.TrackPageView("Shop");
 		Assert.True(Logged("[analytics] start UA-1 page Menu"));
 		Assert.True(Logged("[analytics] event shop/buy/gold/3"));
+		Assert.True(Logged("[analytics] page Lobby") && !Logged("page Lobby dropped"));
+		Assert.True(Logged("[analytics] variable 1 hero=Kevin"));
 		Assert.True(Logged("[analytics] stop"));
+		Assert.True(Logged("[analytics] page Shop dropped: no tracker"));
 	}
 
 	[Fact]

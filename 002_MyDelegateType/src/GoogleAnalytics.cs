@@ -68,12 +68,20 @@ class MyGoogleAnalytics : IGoogleAnalytics
 
     public void TrackPageView(string pageurl)
     {
-        
+        AndroidJNI.AttachCurrentThread();
+        using (AndroidJavaClass javaClass = new AndroidJavaClass(nativeJavaClassName))
+        {
+            javaClass.CallStatic<bool>("TrackPageView", pageurl);
+        }
     }
 
     public void SetCustomVariableAtIndex(int index, string name, string value)
     {
-        
+        AndroidJNI.AttachCurrentThread();
+        using (AndroidJavaClass javaClass = new AndroidJavaClass(nativeJavaClassName))
+        {
+            javaClass.CallStatic<bool>("SetCustomVariableAtIndex", index, name, value);
+        }
     }
 
     #endregion

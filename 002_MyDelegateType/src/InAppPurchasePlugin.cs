@@ -76,6 +76,14 @@ public class InAppPurchasePlugin : MonoBehaviour
         OnFailedTransaction(results[0], results[1]);
     }
 
+    void OnRestoreTransactionsFinished(String message){
+        OnRestoreCompletedTransactionsFinished();
+    }
+
+    void OnRestoreTransactionsFail(String message){
+        OnFailedToRestoreCompletedTransactions(message);
+    }
+
     void OnInitIapSuccess(String message){
         canUseIap = true;
     }
@@ -218,6 +226,12 @@ public class InAppPurchasePlugin : MonoBehaviour
 
     private static void _restoreCompletedTransactionsIAP()
     {
+        //prepare android java object for use from native code    
+        AndroidJNI.AttachCurrentThread();
+        using (AndroidJavaClass javaClass = new AndroidJavaClass(nativeJavaClassName))
+        {
+            javaClass.CallStatic("RestoreTransactions");
+        }
     }
 
     public static void restoreCompletedTransactions()

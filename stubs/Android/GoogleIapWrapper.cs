@@ -13,8 +13,11 @@ namespace com.UnityGoogleIapPlugin
 		// Product id → price, title, description.
 		public static readonly Dictionary<string, string[]> Store = new Dictionary<string, string[]>();
 
+		static bool setUp;
+
 		public static void InitIAB(string publicKey)
 		{
+			setUp = true;
 			Debug.Log("[iap] init");
 			UnityPlayer.UnitySendMessage(Receiver, "OnInitIapSuccess", string.Empty);
 		}
@@ -32,6 +35,15 @@ namespace com.UnityGoogleIapPlugin
 		{
 			Debug.Log("[iap] purchase " + productId + (AndroidDevice.pays ? " paid" : " cancelled"));
 			UnityPlayer.UnitySendMessage(Receiver, AndroidDevice.pays ? "OnLaunchPurchaseSuccess" : "OnLaunchPurchaseCancel", productId);
+		}
+
+		// Every purchase is consumed, so the store owns nothing to hand back: the restore is finished at once,
+		// or fails when billing was never set up.
+		public static void RestoreTransactions()
+		{
+			Debug.Log("[iap] restore");
+			if (setUp) UnityPlayer.UnitySendMessage(Receiver, "OnRestoreTransactionsFinished", string.Empty);
+			else UnityPlayer.UnitySendMessage(Receiver, "OnRestoreTransactionsFail", "billing is not set up");
 		}
 
 		internal static void Reset() { Store.Clear(); }
