@@ -16,17 +16,14 @@ public static class Program
 			{
 			case "--provider": AndroidDevice.Provider = int.Parse(args[i + 1]); break;
 			case "--sim": AndroidDevice.SimType = int.Parse(args[i + 1]); break;
-			case "--music": AndroidDevice.MusicEnabled = args[i + 1] != "off"; break;
 			case "--prefs": Host.PrefsPath = args[i + 1]; break;
 			default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}
 		int provider = AndroidDevice.Provider, sim = AndroidDevice.SimType;
-		bool music = AndroidDevice.MusicEnabled;
 		Host.Reset(keepPrefs: true);
 		AndroidDevice.Provider = provider;
 		AndroidDevice.SimType = sim;
-		AndroidDevice.MusicEnabled = music;
 		Scenes.Start();
 		Host.Frame();
 

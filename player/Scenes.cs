@@ -77,6 +77,12 @@ public static partial class Scenes
 
 	public static void Send(string objectName, string method, string arg)
 	{
+		// A purchase is answered by the billing stand-ins alone.
+		if (objectName == "Receiver#MMEgame" || objectName == "InAppPurchasePluginReceive#")
+		{
+			Console.WriteLine("! " + objectName + " takes answers from billing only, not from send");
+			return;
+		}
 		GameObject go = GameObject.Find(objectName);
 		if (go == null) { Console.WriteLine("! no active object " + objectName); return; }
 		if (arg == null) { go.SendMessage(method); return; }
@@ -103,7 +109,8 @@ public static partial class Scenes
 
 	public static void Answer(int button, string text)
 	{
-		if (!com.UnityAlertViewPlugin.AlertViewWrapper.Answer(button, text)) Console.WriteLine("! no dialog is open");
+		if (com.UnityAlertViewPlugin.AlertViewWrapper.Answer(button, text)) return;
+		Console.WriteLine(com.UnityAlertViewPlugin.AlertViewWrapper.AnyOpen ? "! the dialog has no button " + button : "! no dialog is open");
 	}
 
 	// What is visible now: the GM2 sprites and texts, the active NGUI objects and their label texts.

@@ -37,6 +37,8 @@ namespace com.UnityAlertViewPlugin
 			return true;
 		}
 
+		public static bool AnyOpen { get { return open.Count > 0; } }
+
 		internal static void Reset() { open.Clear(); }
 	}
 }
