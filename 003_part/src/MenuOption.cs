@@ -103,6 +103,8 @@ public class MenuOption : BaseUIClass
 		mat[1].mainTexture = null;
 		// Volumes are saved only on leaving, not while dragging.
 		SaveOption();
+		// The NGUI settings' sliders follow the saved volumes.
+		GameObject.Find("UI Root").SendMessage("loadVolToGo", SoundManager.vol_music + "|" + SoundManager.vol_sound);
 		ImageLoad.self.UnLoadRes();
 	}
 
@@ -294,7 +296,5 @@ public class MenuOption : BaseUIClass
 	{
 		GameSaveLoad.SaveVol_Music();
 		GameSaveLoad.SaveVol_Sound();
-		// The NGUI settings' sliders follow the saved volumes.
-		GameObject.Find("UI Root").SendMessage("loadVolToGo", SoundManager.vol_music + "|" + SoundManager.vol_sound);
 	}
 }
