@@ -209,6 +209,7 @@ public class LobbyTests : EngineTest
 	{
 		Host.LoadScene("Scene_Stage");
 		Host.Frame();
+		UnityEngine.Random.seed = 146; // the lowest roll comes first
 		foreach (int coins in new[] { 20, 21 })
 		{
 			int[] limits = coins > 20 ? new[] { 10, 10, 20, 30, 50, 80, 100 } : new[] { 10, 20, 30, 40, 60, 80, 100 };
@@ -219,7 +220,7 @@ public class LobbyTests : EngineTest
 				Touches(Pickup());
 				int roll = int.Parse(Host.Log[0]);
 				string got = Host.Log.Find(l => l.StartsWith("Got Type:"));
-				Assert.Equal(roll == 0 ? null : "Got Type:" + System.Array.FindIndex(limits, l => roll <= l), got);
+				Assert.Equal("Got Type:" + System.Array.FindIndex(limits, l => roll <= l), got);
 			}
 		}
 	}

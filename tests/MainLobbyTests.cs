@@ -80,8 +80,10 @@ public class MainLobbyTests : EngineTest
 		Assert.True(Active("SpinReward"));
 		Click("GetSpinReward");
 		Assert.False(Active("SpinReward"));
+		UnityEngine.Random.seed = 146; // the lowest roll comes first
 		Click("FreeSpin");
 		Host.Run(4.2f);
+		Assert.True(Active("SpinReward"));
 		Click("GetSpinReward");
 		Assert.True(Active("CoinSpin") && !Active("FreeSpin"));
 

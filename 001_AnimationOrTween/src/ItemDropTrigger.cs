@@ -30,7 +30,7 @@ public class ItemDropTrigger : MonoBehaviour {
 			// weights sum to 100, and each index j maps to a case of OpenItem.
 			OpenChance=new List<int>(){10,10,10,10,20,20,20};
 			int MaxCount=0;
-			int i=Random.RandomRange(0,100);
+			int i=Random.RandomRange(1,101);
 			Debug.Log(i);
 			// A player holding more than 20 coins cannot roll the coin reward (index 1). Its 10
 			// points move to index 5, so the total stays 100.

@@ -99,7 +99,7 @@ public class LuckySpinManager : MonoBehaviour {
 		print(LastGetTimeToday.ToString());
 		PlayerPrefs.SetString("GetLstPlayTime",LastGetTimeToday.ToString());
 		int MaxCount=0;
-		int i=Random.Range(0,100);
+		int i=Random.Range(1,101);
 		int Spent=PlayerPrefs.GetInt("SpentRMB");
 		// Lifetime spend is capped at 1000 and turned into a weight of 0 to 10 by integer
 		// division, e.g. 500 gives 5.
