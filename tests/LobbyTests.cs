@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -89,6 +90,29 @@ public class LobbyTests : EngineTest
 		Assert.Equal(120, PlayerPrefs.GetInt("FantasyCoins"));
 		Assert.Equal(10, PlayerPrefs.GetInt("HeroChip"));
 		Assert.Equal("120", GameObject.Find("FantasyCoins").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void ShopGrid_TenItemsFillTwoRowsOfFive()
+	{
+		string shipped = Host.ResourcesPath, dir = Path.Combine(Path.GetTempPath(), "game-tests-shop");
+		foreach (string f in Directory.GetFiles(shipped, "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(dir, Path.GetRelativePath(shipped, f));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(f, to, true);
+		}
+		File.AppendAllText(Path.Combine(dir, "ShopItemList.txt"), ",5|B5|5|b|coin01,6|B6|6|b|coin01,7|B7|7|b|coin01,8|B8|8|b|coin01,9|B9|9|b|coin01");
+		try
+		{
+			Host.ResourcesPath = dir;
+			ManagerLobby.firstState = EM_LobbyState.iap;
+			Lobby();
+			Transform grid = GameObject.Find("Grid").transform;
+			Assert.Equal(10, grid.childCount);
+			Assert.Equal(grid.Find("奇幻币10枚").localPosition.y - 105, grid.Find("B5").localPosition.y);
+		}
+		finally { Host.ResourcesPath = shipped; }
 	}
 
 	[Fact]
@@ -234,7 +258,7 @@ public class LobbyTests : EngineTest
 		List<int> bonus = new List<int>();
 		foreach (GameObject go in Host.Objects()) if (go.name == "X(Clone)") bonus.Add(go.GetComponent<ItemDropTrigger>().BonusDrop);
 		Assert.Equal(new[] { 1, 10, 50, 100, -1 }, bonus);
-		Vector3[,] cases = { { new Vector3(25, 3, -30), new Vector3(19, 3, -19) }, { new Vector3(-20, 0, -20.5f), new Vector3(-19, 0, -20.5f) }, { new Vector3(5, 0, 20), new Vector3(5, 0, 19) } };
+		Vector3[,] cases = { { new Vector3(25, 3, -30), new Vector3(19, 3, -19) }, { new Vector3(-20, 0, -20.5f), new Vector3(-19, 0, -19) }, { new Vector3(5, 0, 20), new Vector3(5, 0, 19) } };
 		for (int i = 0; i < 3; i++)
 		{
 			PlayerPrefs.SetInt("FirstHitCount", 0);

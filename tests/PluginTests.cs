@@ -120,6 +120,7 @@ public class PluginTests : EngineTest
 		Host.Frame();
 		Assert.False(GameKitNetwork.isConnected);
 		Assert.Equal("", GameKitNetwork.logicalHostId);
+		Assert.False(GameKitNetwork.isLogicalHost);
 	}
 
 	[Fact]
@@ -156,8 +157,8 @@ public class PluginTests : EngineTest
 	[Fact]
 	public void OneMovieAtATimeAndItsFinishCallbackOnce()
 	{
-		int first = 0, second = 0;
-		MoviePlayerPlugin.playMovieFile("intro", "mp4", () => first++);
+		int first = 0, second = 0, next = 0;
+		MoviePlayerPlugin.playMovieFile("intro", "mp4", () => { first++; MoviePlayerPlugin.playMovieFile("next", "mp4", () => next++); });
 		MoviePlayerPlugin.playMovieFile("other", "mp4", () => second++);
 		Assert.True(Logged("Can't play multiple movies"));
 		Host.Run(0.5f);
@@ -165,6 +166,9 @@ public class PluginTests : EngineTest
 		Host.Run(1f);
 		Assert.Equal(1, first);
 		Assert.Equal(0, second);
+		Assert.True(MoviePlayerPlugin.isPlaying);
+		Host.Run(1.5f);
+		Assert.Equal(1, next);
 		Assert.False(MoviePlayerPlugin.isPlaying);
 	}
 

@@ -61,6 +61,8 @@ public class MapWindowController : MonoBehaviour {
 		
 		MapWindow.gameObject.SetActive(false);
 		
+		MapWindow.transform.FindChild("GetButton").transform.localPosition = new Vector3(0,-92,0);
+		
 		StartCoroutine("setSelectMapActive");
 		
 	}

@@ -87,7 +87,7 @@ public class NPCDropManager : MonoBehaviour {
 		{
 			Position=new Vector3(Position.x,Position.y,19);
 		}
-		if(Position.z<=-21)
+		if(Position.z<=-20)
 		{
 			Position=new Vector3(Position.x,Position.y,-19);
 		}

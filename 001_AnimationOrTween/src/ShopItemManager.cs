@@ -36,9 +36,9 @@ public class ShopItemManager : MonoBehaviour {
         LobbyMenuManager.Instance.SetFantasyCoins();
         dataLoader();
         int i = 0;
-        // ij = Count % 5 caps how far the row index ii can advance; e.g. 12 items give ij = 2, so
+        // ij = Count / 5 caps how far the row index ii can advance; e.g. 12 items give ij = 2, so
         // rows 0, 1 and 2.
-        int ij = _ItemInfoList.Count % 5;
+        int ij = _ItemInfoList.Count / 5;
         int ii = 0;
         
         for (int j = 0; j < _ItemInfoList.Count; j++)

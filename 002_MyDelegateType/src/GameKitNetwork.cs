@@ -189,7 +189,7 @@ public class GameKitNetwork
 		isConnected = false;
 		localId = string.Empty;
 		remoteIds = m_emptyIds;
-		// With no remote ids this clears logicalHostId and returns false, since localId is empty.
+		// With no remote ids this clears logicalHostId and returns false.
 		isLogicalHost = isLogicalHostChecker();
 	}
 
@@ -385,7 +385,7 @@ public class GameKitNetwork
 			logicalHostId = ids[0];
 		}
 
-		return localId.Equals(logicalHostId);
+		return m_remoteIds.Length > 0 && localId.Equals(logicalHostId);
 	}
 
 	/// <summary>

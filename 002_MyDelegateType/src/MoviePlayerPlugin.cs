@@ -57,9 +57,11 @@ public static class MoviePlayerPlugin
 		isPlaying = false;
 		if (onMoviePlayerPlaybackDidFinish != null)
 		{
-			onMoviePlayerPlaybackDidFinish();
-			// Cleared after the call so a repeated finish signal does not invoke it twice.
+			EventTypeNullArgs callback = onMoviePlayerPlaybackDidFinish;
+			// Cleared before the call so a repeated finish signal does not invoke it twice, while a
+			// movie that the call starts keeps its own callback.
 			onMoviePlayerPlaybackDidFinish = null;
+			callback();
 		}
 	}
 

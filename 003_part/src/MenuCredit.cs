@@ -116,7 +116,8 @@ public class MenuCredit : BaseUIClass
 			mat[1] = gUIMgrInfo.guimgr.material;
 			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
 		}
-		// Only state 0 is shown on entry, even if isCredit was left false by an earlier visit.
+		// Only state 0 is shown on entry, so isCredit is set to match, even if an earlier visit left it false.
+		isCredit = true;
 		Show(0, true);
 		ShowBase(true);
 		bg_sprite.SetColor(Color.gray);
