@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6 (the code check), 27 and 28, and the saved data read back at launch.
+// The activation code check, the game settings read at launch, the Global rules, and the saved data read back.
 public class DataTests : EngineTest
 {
 	// The launch object: its Awake reads the settings and the saved data.

@@ -98,7 +98,7 @@ public class GuiTests : EngineTest
 		Assert.True(sprite.scale.x < 1.04f);
 	}
 
-	// Job 30: a touch on a GM2 quad reaches its buttons as Down and Up; Button2 has no Up handler, and plays its
+	// A touch on a GM2 quad reaches its buttons as Down and Up; Button2 has no Up handler, and plays its
 	// frames once.
 	[Fact]
 	public void QuadButtons_LogDownAndUpOnATouch()
@@ -126,7 +126,7 @@ public class GuiTests : EngineTest
 		return go;
 	}
 
-	// Job 29: LittleCallSound and SoundPlay's sounds play once at the sound volume, then go; the music loops.
+	// LittleCallSound and SoundPlay's sounds play once at the sound volume, then go; the music loops.
 	[Fact]
 	public void Sounds_PlayOnceAtTheSoundVolume_AndTheMusicLoops()
 	{

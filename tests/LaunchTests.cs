@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1: the launch, through the game's own scripts.
+// The launch, through the game's own scripts.
 public class LaunchTests : EngineTest
 {
 	[Fact]

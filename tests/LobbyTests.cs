@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 9 and 13-17 through the lobby and stage scenes as the player builds them, and the drop and chip rules.
+// The lobby and stage scenes as the player builds them, and the drop and chip rules.
 public class LobbyTests : EngineTest
 {
 	public LobbyTests()
@@ -38,7 +38,7 @@ public class LobbyTests : EngineTest
 	static void Touches(ItemDropTrigger x) { x.SendMessage("OnTriggerEnter", GameObject.Find("Player").GetComponent<Collider>()); }
 
 	[Fact]
-	public void Job9_TabsSwitchScreensWithTheirCaptions_NotWhileTheLobbyIsLocked()
+	public void TabsSwitchScreensWithTheirCaptions_NotWhileTheLobbyIsLocked()
 	{
 		Lobby();
 		Assert.Equal("Scout|Quick on his feet.", Texts());
@@ -67,7 +67,7 @@ public class LobbyTests : EngineTest
 	}
 
 	[Fact]
-	public void Job13_ShopItemTappedTwiceOpensThePrompt_BuyPaysThroughBilling_FirstPurchaseBonusOnce()
+	public void ShopItemTappedTwiceOpensThePrompt_BuyPaysThroughBilling_FirstPurchaseBonusOnce()
 	{
 		ManagerLobby.firstState = EM_LobbyState.iap;
 		Lobby();
@@ -116,7 +116,7 @@ public class LobbyTests : EngineTest
 	}
 
 	[Fact]
-	public void Job14_SelectedRoleAwakensWithChips_ShortChipsOfferThePurchase()
+	public void SelectedRoleAwakensWithChips_ShortChipsOfferThePurchase()
 	{
 		Lobby();
 		Assert.False(Active("Awaken"));
@@ -145,7 +145,7 @@ public class LobbyTests : EngineTest
 	}
 
 	[Fact]
-	public void Job15_LockedMapBoughtWithCoinsUnlocks_ShortCoinsShowTheCoinBackdropThenBuy120()
+	public void LockedMapBoughtWithCoinsUnlocks_ShortCoinsShowTheCoinBackdropThenBuy120()
 	{
 		PlayerPrefs.SetInt("FantasyCoins", 20);
 		Lobby();
@@ -179,7 +179,7 @@ public class LobbyTests : EngineTest
 	}
 
 	[Fact]
-	public void Job16_StageTakesTheMapsStageAndLevel_AKillDropsAPickupThatThePlayerTakes()
+	public void StageTakesTheMapsStageAndLevel_AKillDropsAPickupThatThePlayerTakes()
 	{
 		Stage(1);
 		NPCDropManager drops = NPCDropManager.Instance;
@@ -200,7 +200,7 @@ public class LobbyTests : EngineTest
 	}
 
 	[Fact]
-	public void Job17_CoinHeroesSpendCoins_BoxesAndCoinsGoThroughBilling_AFailClosesThePanel()
+	public void CoinHeroesSpendCoins_BoxesAndCoinsGoThroughBilling_AFailClosesThePanel()
 	{
 		PlayerPrefs.SetInt("FantasyCoins", 60);
 		Stage(0);

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10, 11, 12, 18 and 19: the NGUI main lobby as the main menu scene builds it, and the rules they rest on.
+// The NGUI main lobby as the main menu scene builds it, and the rules its panels rest on.
 public class MainLobbyTests : EngineTest
 {
 	static void MainMenu()

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using com.UnityAlertViewPlugin;
 
-// Jobs 2 to 8: the main menu scene as the player builds it, driven by taps on the resource files' touch rects.
+// The main menu scene as the player builds it, driven by taps on the resource files' touch rects.
 public class MenuTests : EngineTest
 {
 	// The launch (settings and saves read back), then the main menu scene's first frame. Carrier 0 opens the

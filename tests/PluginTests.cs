@@ -6,7 +6,7 @@ using com.UnityGoogleIapPlugin;
 using UnityEngine;
 using Xunit;
 
-// Jobs 20 to 26 (the plugin wrappers against the device stand-ins) and ChinaMobileTool's billing (job 17).
+// The plugin wrappers against the device stand-ins, and ChinaMobileTool's billing.
 public class PluginTests : EngineTest
 {
 	// A plugin's receiver is made by its class's static initializer, once: after a reset it is made again.
