@@ -11,10 +11,10 @@ public class AdMobBannerGravity {
 	public static int BOTTOM = 1;
 	
 	// Banner horizontal alignment. Possible values are LEFT, RIGHT and CENTER.
-	public static int LEFT = 2;
 	/// <summary>
 	/// Alignment codes start at 2, after the two position codes.
 	/// </summary>
+	public static int LEFT = 2;
 	public static int RIGHT = 3;
 	public static int CENTER = 4;
 

@@ -369,8 +369,9 @@ public class GameKitNetwork
 	private static SendMessageToDelegate m_sendMessageTo = null;
 
 	/// <summary>
-	/// Every peer computes the same host without messaging: the lowest id after an
-	/// ordinal-by-culture sort of all ids. E.g. remote {"B","C"} with local "A" gives host "A".
+	/// Every peer computes the same host without messaging: the lowest id after a
+	/// culture-sensitive sort (the default string comparison of List.Sort) of all ids.
+	/// E.g. remote {"B","C"} with local "A" gives host "A".
 	/// </summary>
 	private static bool isLogicalHostChecker()
 	{

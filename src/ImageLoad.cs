@@ -60,10 +60,10 @@ public class ImageLoad : MonoBehaviour
 
 	GUIMgrInfo New_List(string name, GUIManager.Layers layer, Material mat)
 	{
-		GameObject obj = new GameObject("GUIMgr#" + name);
-		obj.transform.parent = GUIObj.transform;
+		GameObject mgrObject = new GameObject("GUIMgr#" + name);
+		mgrObject.transform.parent = GUIObj.transform;
 		GUIMgrInfo info = new GUIMgrInfo();
-		info.guimgr = (GUIManager)obj.AddComponent(typeof(GUIManager));
+		info.guimgr = (GUIManager)mgrObject.AddComponent(typeof(GUIManager));
 		info.guimgr.layer = layer;
 		info.guimgr.material = mat;
 		info.list_sprite = info.guimgr.list_sprite;

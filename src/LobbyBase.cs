@@ -15,9 +15,9 @@ public class LobbyBase : BaseUIClass
 
 	public override void Init(MyTouchRect[] touchRect, Array[] list_info_tex, Array[] list_info_plist)
 	{
-		Rect[] array = new Rect[11];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/lobby", array);
-		buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(array));
+		Rect[] rects = new Rect[11];
+		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/lobby", rects);
+		buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(rects));
 		mat = new Material[1];
 	}
 

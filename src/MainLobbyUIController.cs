@@ -77,8 +77,8 @@ public class MainLobbyUIController : MonoBehaviour
 			switch(target.name)
 			{
 			case "Info":
-				// onOpPanel hides the lobby window; Close and UnLockMainLobbyTouch show it again.
-				onOpPanel();
+				// HideWindow hides the lobby window; Close and UnLockMainLobbyTouch show it again.
+				HideWindow();
 				InfoPanel[0].SetActive(true);
 				InfoPanel[1].SetActive(true);
 				InfoPanel[2].SetActive(false);
@@ -87,39 +87,39 @@ public class MainLobbyUIController : MonoBehaviour
 				break;
 		
 			case "Help":
-				onOpPanel();
+				HideWindow();
 				CloseHelp.SetActive(true);
 				break;
 				
 			case "Setting":
-				onOpPanel();
+				HideWindow();
 				BackBtn.SetActive(true);
 				OptionPanel.SetActive(true);
 				break;
 				
 			case "Sing":
-				onOpPanel();
+				HideWindow();
 				LockMainLobbyTouch();
 				SignManager.Instance.Window.SetActive(true);
 				break;
 				
 			case "Spin":
 				print("dd");
-				onOpPanel();
+				HideWindow();
 				LockMainLobbyTouch();
 				LuckySpinManager.Instance.Window.SetActive(true);
 				LuckySpinManager.Instance.Refresh();
 				break;
 				
 			case "Shop":
-				onOpPanel();
+				HideWindow();
 				LockMainLobbyTouch();
 				
 				SendMessage("IapToGO");
 				break;
 				
 			case "Start":
-				onOpPanel();	
+				HideWindow();	
 				LockMainLobbyTouch();
 			
 				SendMessage("StartToGo");
@@ -210,7 +210,7 @@ public class MainLobbyUIController : MonoBehaviour
 		VersionLabel.text = "Ver. " + PlayerPrefs.GetString("NowGmaeVersion");
 	}
 
-	void onOpPanel()
+	void HideWindow()
 	{
 		window.SetActive(false);
 	}

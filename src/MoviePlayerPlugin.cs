@@ -37,7 +37,7 @@ public static class MoviePlayerPlugin
 			//set up listener
 			GameObject go = new GameObject("MoviePlayerCallbackListener#");
 			MoviePlayerCallbackListener listener = go.AddComponent<MoviePlayerCallbackListener>();
-			listener.onPlaybackDidFinish = new MoviePlayerCallbackListener.OnPlaybackDidFinish(OnMoviePlayerPlaybackDidFinish);
+			listener.onPlaybackDidFinish = OnMoviePlayerPlaybackDidFinish;
 			
 			//play it
 			sMoviePlayerPlugin.doPlayMovie(fileName, fileExtension);

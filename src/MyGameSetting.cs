@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class MyGameSetting : MonoBehaviour
@@ -45,97 +44,75 @@ public class MyGameSetting : MonoBehaviour
 
 	public static void Init()
 	{
-		string[] array = TxtReader.Read("GameSetting/", "MyGameSetting", "\n", TxtReader.ReaderType.inResource);
+		string[] rows = TxtReader.Read("GameSetting/", "MyGameSetting", "\n", TxtReader.ReaderType.inResource);
 		// An empty file returns early and leaves every setting at its default.
-		if (array.Length <= 0)
+		if (rows.Length <= 0)
 		{
 			return;
 		}
 		// 0 means pick from the system language; otherwise a 1-based index into LANGPATHS.
-		Language_Type = int.Parse(array[1]);
+		Language_Type = int.Parse(rows[1]);
 		if (Language_Type == 0)
 		{
-			string systemLanguage = LocalizationPlugin.GetSystemLanguage();
-			string text = systemLanguage;
-			if (text != null)
+			// zh-Hant maps to 2 (zh_TW/), zh-Hans to 3, ja to 4; anything else falls back
+			// to 1 (En/).
+			switch (LocalizationPlugin.GetSystemLanguage())
 			{
-				Dictionary<string, int> dictionary = new Dictionary<string, int>(3);
-				dictionary.Add("zh-Hant", 0);
-				dictionary.Add("zh-Hans", 1);
-				dictionary.Add("ja", 2);
-				Dictionary<string, int> dictionary2 = dictionary;
-				int value;
-				if (dictionary2.TryGetValue(text, out value))
-				{
-					// zh-Hant maps to 2 (zh_TW/), zh-Hans to 3, ja to 4; anything else falls back
-					// to 1 (En/).
-					switch (value)
-					{
-					case 0:
-						Language_Type = 2;
-						break;
-					case 1:
-						Language_Type = 3;
-						break;
-					case 2:
-						Language_Type = 4;
-						break;
-					default:
-						Language_Type = 1;
-						break;
-					}
-				}
-				else
-				{
-					Language_Type = 1;
-				}
-			}
-			else
-			{
+			case "zh-Hant":
+				Language_Type = 2;
+				break;
+			case "zh-Hans":
+				Language_Type = 3;
+				break;
+			case "ja":
+				Language_Type = 4;
+				break;
+			default:
 				Language_Type = 1;
+				break;
 			}
 		}
 		LanPath = LANGPATHS[Language_Type - 1];
 		// Each language block is ad, offer wall, IAP flag rows. Example: Language_Type 2 gives
 		// rows 5, 6 and 7.
-		int num = (Language_Type - 1) * 3 + 2;
-		bIap = ((int.Parse(array[num + 2]) == 1) ? true : false);
-		string[] array2 = array[num].Split(',');
-		string[] array3 = array[num + 1].Split(',');
-		Ad_Type = int.Parse(array2[0]);
+		int row = (Language_Type - 1) * 3 + 2;
+		bIap = int.Parse(rows[row + 2]) == 1;
+		string[] adFields = rows[row].Split(',');
+		string[] offerWallFields = rows[row + 1].Split(',');
+		Ad_Type = int.Parse(adFields[0]);
 		// Ad_String and Ad_Int keep earlier values when Ad_Type is 0 or less.
 		if (Ad_Type > 0)
 		{
-			Ad_String = array2[1];
-			Ad_Int = int.Parse(array2[2]);
+			Ad_String = adFields[1];
+			Ad_Int = int.Parse(adFields[2]);
 		}
-		OfferWall_Type = int.Parse(array3[0]);
-		ConsumeBasePoint = int.Parse(array3[1]);
+		OfferWall_Type = int.Parse(offerWallFields[0]);
+		ConsumeBasePoint = int.Parse(offerWallFields[1]);
 		switch (OfferWall_Type)
 		{
 		case 1:
-			OfferWall_String = array3[2];
-			OfferWall_Int = int.Parse(array3[3]);
+			OfferWall_String = offerWallFields[2];
+			OfferWall_Int = int.Parse(offerWallFields[3]);
 			break;
 		case 2:
-			OfferWall_String = array3[2];
+			OfferWall_String = offerWallFields[2];
 			break;
 		}
 		// Shared rows follow all four blocks: 2 + 4*3 = 14 holds IAP data, 15 the read type, 16
 		// the version.
-		num = 2 + LANGPATHS.Length * 3;
-		string[] array4 = array[num++].Split(',');
-		iapKey = array4[0];
-		iapLastName = array4[1];
-		string[] array5 = array4[2].Split(';');
+		row = 2 + LANGPATHS.Length * 3;
+		string[] iapFields = rows[row++].Split(',');
+		iapKey = iapFields[0];
+		iapLastName = iapFields[1];
+		string[] iapProductNames = iapFields[2].Split(';');
 		// The last ';' piece is dropped, so "a;b;" yields two names.
-		iapName = new string[array5.Length - 1];
+		iapName = new string[iapProductNames.Length - 1];
 		for (int i = 0; i < iapName.Length; i++)
 		{
-			iapName[i] = iapLastName + "." + array5[i];
+			iapName[i] = iapLastName + "." + iapProductNames[i];
 		}
-		Read_Type = int.Parse(array[num++]);
-		ver = array[num++];
+		Read_Type = int.Parse(rows[row++]);
+		ver = rows[row++];
 		PlayerPrefs.SetString("NowGmaeVersion", ver);
 	}
 

@@ -29,15 +29,13 @@ public class SignManager : MonoBehaviour {
     {
         if (PlayerPrefs.HasKey("GetLastSignTime"))
         {
-            string GetLastTimeStr = PlayerPrefs.GetString("GetLastSignTime");
+            System.DateTime lastSignTime = System.Convert.ToDateTime(PlayerPrefs.GetString("GetLastSignTime"));
 
-            System.DateTime GetLastTime = System.Convert.ToDateTime(GetLastTimeStr);
-
-            if (System.DateTime.Now > GetLastTime)
+            if (System.DateTime.Now > lastSignTime)
             {
                 // Comparing dates rather than timestamps means a claim made late on one day
                 // unlocks the next day just after midnight.
-                if (System.DateTime.Now.Date > GetLastTime.Date)
+                if (System.DateTime.Now.Date > lastSignTime.Date)
                 {
                     // The cycle resets only after day seven has been claimed and a new calendar
                     // day has started. Until then all seven days still show as done.
@@ -75,13 +73,11 @@ public class SignManager : MonoBehaviour {
                 // available at once.
                 if (PlayerPrefs.HasKey("GetLastSignTime"))
                 {
-                    string GetLastTimeStr = PlayerPrefs.GetString("GetLastSignTime");
+                    System.DateTime lastSignTime = System.Convert.ToDateTime(PlayerPrefs.GetString("GetLastSignTime"));
 
-                    System.DateTime GetLastTime = System.Convert.ToDateTime(GetLastTimeStr);
-
-                    if (System.DateTime.Now > GetLastTime)
+                    if (System.DateTime.Now > lastSignTime)
                     {
-                        if (System.DateTime.Now.Date > GetLastTime.Date)
+                        if (System.DateTime.Now.Date > lastSignTime.Date)
                         {
                             RewardIndex = i;
                             isCanGet = true;
@@ -128,7 +124,7 @@ public class SignManager : MonoBehaviour {
                     PlayerPrefs.SetInt("SuperHeroChip", PlayerPrefs.GetInt("SuperHeroChip") + 2);
                     break;
                 case 1:
-                    GameObject.Find("UI Root").gameObject.SendMessage("Set_Kill",1888);
+                    GameObject.Find("UI Root").SendMessage("Set_Kill",1888);
                     break;
                 case 2:
                     PlayerPrefs.SetInt("HeroChip", PlayerPrefs.GetInt("HeroChip") + 2);
@@ -140,7 +136,7 @@ public class SignManager : MonoBehaviour {
                     }
                     break;
                 case 3:
-                    GameObject.Find("UI Root").gameObject.SendMessage("Set_Gold", 2000);
+                    GameObject.Find("UI Root").SendMessage("Set_Gold", 2000);
                     if (RandomInt == 1)
                     {
                         OutsideBoxPanel.Instance.Window.SetActive(true);

@@ -17,7 +17,7 @@ public class UIManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        DCamera.gameObject.SetActive(true);
+        DCamera.SetActive(true);
     }
 
     /// <summary>
@@ -31,11 +31,11 @@ public class UIManager : MonoBehaviour
 
         GameObject droplabel = Resources.Load("Prefabs/DropLabel") as GameObject;
 
-        GameObject start = (GameObject)GameObject.Instantiate(droplabel);
+        GameObject label = (GameObject)GameObject.Instantiate(droplabel);
 
-        start.transform.localPosition = new Vector3(0, 0, 0);
+        label.transform.localPosition = Vector3.zero;
 
-        start.GetComponent<UILabel>().text = Text;
+        label.GetComponent<UILabel>().text = Text;
     }
 
     public void CloseFirstPanel()
