@@ -29,11 +29,11 @@ public class AppNotificationPlugin : MonoBehaviour
 	/// </summary>
 	private void OnAppDidReceiveMemoryWarning(string message)
 	{
-		int num = int.Parse(message);
-		Debug.Log("OnAppDidReceiveMemoryWarning:" + num);
+		int level = int.Parse(message);
+		Debug.Log("OnAppDidReceiveMemoryWarning:" + level);
 		if (AppNotificationPlugin.onAppDidReceiveMemoryWarning != null)
 		{
-			AppNotificationPlugin.onAppDidReceiveMemoryWarning(num);
+			AppNotificationPlugin.onAppDidReceiveMemoryWarning(level);
 		}
 	}
 

@@ -12,23 +12,23 @@ public class DDMenuCredit : BaseDeviceDifference
 		DEVICETYPE deviceType = MyDevice.Type;
 		if (deviceType == DEVICETYPE.iPhone || deviceType == DEVICETYPE.iPhone4 || deviceType == DEVICETYPE.Android320x480)
 		{
-			pos_text[0] = iPhoneConver.CGM2TextPos(new Vector2((float)960, (float)640));
-			fontinfo_text[0].size = ((!(MyDevice.Type == DEVICETYPE.iPhone4)) ? 16 : 20);
+			pos_text[0] = iPhoneConver.CGM2TextPos(new Vector2(960f, 640f));
+			fontinfo_text[0].size = deviceType == DEVICETYPE.iPhone4 ? 20 : 16;
 			return;
 		}
 		if (deviceType == DEVICETYPE.iPhone5)
 		{
-			pos_text[0] = new Vector2((float)1136, (float)640);
+			pos_text[0] = new Vector2(1136f, 640f);
 			fontinfo_text[0].size = 20;
 		}
 		else if (deviceType == DEVICETYPE.iPad)
 		{
-			pos_text[0] = new Vector2((float)1024, (float)768);
+			pos_text[0] = new Vector2(1024f, 768f);
 			fontinfo_text[0].size = 20;
 		}
 		else if (deviceType == DEVICETYPE.Android480x800)
 		{
-			pos_text[0] = new Vector2((float)800, (float)480);
+			pos_text[0] = new Vector2(800f, 480f);
 			fontinfo_text[0].size = 20;
 		}
 	}

@@ -17,12 +17,12 @@ public class GameSaveLoad
 	// "type:count" pairs joined by ','.
 	public static void SaveOwnItem()
 	{
-		string text = string.Empty;
+		string pairs = string.Empty;
 		foreach (System.Collections.Generic.KeyValuePair<int, int> item in SAVEDATA.data.item_own)
 		{
-			text += ((text.Length > 0) ? "," : string.Empty) + item.Key + ":" + item.Value;
+			pairs += ((pairs.Length > 0) ? "," : string.Empty) + item.Key + ":" + item.Value;
 		}
-		PlayerPrefs.SetString(SAVEDATATAG.ITEM_OWN.ToString(), text);
+		PlayerPrefs.SetString(SAVEDATATAG.ITEM_OWN.ToString(), pairs);
 	}
 
 	public static void SaveActiveCode()

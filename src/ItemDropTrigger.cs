@@ -29,32 +29,32 @@ public class ItemDropTrigger : MonoBehaviour {
 			// The table is rebuilt on every drop, so the coin tweak below never piles up. The
 			// weights sum to 100, and each index j maps to a case of OpenItem.
 			OpenChance=new List<int>(){10,10,10,10,20,20,20};
-			int MaxCount=0;
-			int i=Random.RandomRange(1,101);
-			Debug.Log(i);
+			int runningTotal=0;
+			int roll=Random.RandomRange(1,101);
+			Debug.Log(roll);
 			// A player holding more than 20 coins cannot roll the coin reward (index 1). Its 10
 			// points move to index 5, so the total stays 100.
 			if(PlayerPrefs.GetInt("FantasyCoins")>20) {
 				OpenChance[1]=0;
 				OpenChance[5]+=10;
 			}
-			// Cumulative walk over the weights. For example, with i=35 the running totals are 10,
+			// Cumulative walk over the weights. For example, with roll=35 the running totals are 10,
 			// 20, 30, 40, so 30 < 35 <= 40 picks index 3.
 			for(int j=0;j<OpenChance.Count;j++){
-				int count=MaxCount+OpenChance[j];
-				if(count>=i && i>MaxCount){
+				int upperBound=runningTotal+OpenChance[j];
+				if(upperBound>=roll && roll>runningTotal){
 					print ("Got Type:"+j);
 					OpenItem(j);
 					break;
 				}
-				MaxCount+=OpenChance[j];
+				runningTotal+=OpenChance[j];
 			}
 		}
 		else{
 			// These cases match the FirstHitCount milestones 1, 10, 50 and 100 passed in by
 			// NPCDropManager.Drop.
 			switch(BonusDrop){
-			case 1:{UnityEngine.GameObject.Find("ManagerStage").gameObject.SendMessage("Set_Gold",100);UIManager.Instance.SetDropText("获得金币100");};break;
+			case 1:{UnityEngine.GameObject.Find("ManagerStage").SendMessage("Set_Gold",100);UIManager.Instance.SetDropText("获得金币100");};break;
 			case 10:{
 				  UIManager.Instance.SetDropText("[7628f0]获得奇幻币5枚");PlayerPrefs.SetInt("FantasyCoins",PlayerPrefs.GetInt("FantasyCoins")+5);};break;
 			case 50:{
@@ -67,7 +67,7 @@ public class ItemDropTrigger : MonoBehaviour {
 	}
 	void OpenItem(int Index){
 		switch(Index){
-		case 0:{UnityEngine.GameObject.Find("ManagerStage").gameObject.SendMessage("Set_Gold",100);UIManager.Instance.SetDropText("获得金币100");};break;
+		case 0:{UnityEngine.GameObject.Find("ManagerStage").SendMessage("Set_Gold",100);UIManager.Instance.SetDropText("获得金币100");};break;
 		case 1:{UIManager.Instance.SetDropText("[7628f0]获得奇幻币5枚");PlayerPrefs.SetInt("FantasyCoins",PlayerPrefs.GetInt("FantasyCoins")+5);
 			UIManager.Instance.SetStageFantastCoins();
 			};break;
@@ -101,7 +101,7 @@ public class ItemDropTrigger : MonoBehaviour {
 		case 4:{UIManager.Instance.OpenRareWindow();RareBoxPanel.Instance.PanelBG.mainTexture=RareBoxPanel.Instance.RareTexture;RareBoxPanel.Instance.isRare=true;};break;
 		case 5:{UIManager.Instance.OpenRareWindow();RareBoxPanel.Instance.PanelBG.mainTexture=RareBoxPanel.Instance.GoldTexure;RareBoxPanel.Instance.isRare=false;};break;
 		case 6:{
-				UnityEngine.GameObject.Find("ManagerStage").gameObject.SendMessage("Set_Kill",NPCDropManager.Instance.KillCountPlus);
+				UnityEngine.GameObject.Find("ManagerStage").SendMessage("Set_Kill",NPCDropManager.Instance.KillCountPlus);
 				UIManager.Instance.SetDropText("[ff0000]获得"+NPCDropManager.Instance.KillCountPlus+"杀敌数");};break;
 		}
 	}

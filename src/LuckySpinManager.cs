@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Daily lucky wheel. isCangGO blocks a new spin and closing the window from the moment a spin
+/// Daily lucky wheel. canSpin blocks a new spin and closing the window from the moment a spin
 /// starts until GetReward or the coin prompt's buttons clear it.
 /// </summary>
 public class LuckySpinManager : MonoBehaviour {
@@ -36,7 +36,7 @@ public class LuckySpinManager : MonoBehaviour {
 	public GameObject payFantasyCoinWindow;
 	public GameObject FreeGoHitWindow;
 
-	private bool isCangGO=true;
+	private bool canSpin=true;
 	void Awake(){
 		Instance = this;
 	}
@@ -53,17 +53,17 @@ public class LuckySpinManager : MonoBehaviour {
 		FantasyChipLabel.text=PlayerPrefs.GetInt("FantasyCoins").ToString();
 		HeroChipLabel.text=PlayerPrefs.GetInt("HeroChip").ToString();
 		SuperHeroChipLabel.text=PlayerPrefs.GetInt("SuperHeroChip").ToString();
-		if(PlayerPrefs.HasKey("GetLstPlayTime")==true){
-			string LastLoginDate=PlayerPrefs.GetString("GetLstPlayTime");
+		if(PlayerPrefs.HasKey("GetLstPlayTime")){
+			string lastSpinDay=PlayerPrefs.GetString("GetLstPlayTime");
 			// GetLstPlayTime is written by GoSpinGo with DateTime.ToString() and parsed back here
 			// with the current culture. Both sides must use the same format.
-			System.DateTime ld=System.Convert.ToDateTime(LastLoginDate);
-	        if(System.DateTime.Now>ld)
+			System.DateTime lastSpinDate=System.Convert.ToDateTime(lastSpinDay);
+	        if(System.DateTime.Now>lastSpinDate)
 	        {
 	            // On a later calendar day the free spins are topped up to 2. Counts above 2, such
 	            // as those added by CloseFreeGoPopUp, are kept. A player with no record also
 	            // starts at 2.
-	            if(System.DateTime.Now.Date>ld.Date && PlayerPrefs.GetInt("PlaySpinCount")<2)
+	            if(System.DateTime.Now.Date>lastSpinDate.Date && PlayerPrefs.GetInt("PlaySpinCount")<2)
 	            {
 	                PlayerPrefs.SetInt("PlaySpinCount",2);
 	            }
@@ -98,8 +98,8 @@ public class LuckySpinManager : MonoBehaviour {
 		System.DateTime LastGetTimeToday=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day);
 		print(LastGetTimeToday.ToString());
 		PlayerPrefs.SetString("GetLstPlayTime",LastGetTimeToday.ToString());
-		int MaxCount=0;
-		int i=Random.Range(1,101);
+		int runningTotal=0;
+		int roll=Random.Range(1,101);
 		int Spent=PlayerPrefs.GetInt("SpentRMB");
 		// Lifetime spend is capped at 1000 and turned into a weight of 0 to 10 by integer
 		// division, e.g. 500 gives 5.
@@ -112,8 +112,8 @@ public class LuckySpinManager : MonoBehaviour {
 		// shifts odds from index 3 (200 gold) to indexes 0 and 4 (10 chips each).
 		OpenChance=new List<int>(){SpentCount,30,10,20 + 2*(10-SpentCount),SpentCount,10,10};
 		for(int j=0;j<OpenChance.Count;j++){
-			int count=MaxCount+OpenChance[j];
-			if(count>=i && i>MaxCount){
+			int upperBound=runningTotal+OpenChance[j];
+			if(upperBound>=roll && roll>runningTotal){
 				print ("Got Type:"+j);
 				RewardIndex=j;
 				// RewardIndex must be set before the tween ends, because ShowRewardResult and
@@ -121,13 +121,13 @@ public class LuckySpinManager : MonoBehaviour {
 				SpinGo(SpinRotationList[j]);
 				break;
 			}
-			MaxCount+=OpenChance[j];
+			runningTotal+=OpenChance[j];
 		}
 	
 	}
-	public int ConvertToInt(float _Vaule)
+	public int ConvertToInt(float value)
 	{
-		return System.Convert.ToInt32(_Vaule);
+		return System.Convert.ToInt32(value);
 	}
 	void Update(){
 		if(Input.GetKeyDown(KeyCode.G)){
@@ -161,7 +161,7 @@ public class LuckySpinManager : MonoBehaviour {
 	}
 	public void GetReward()
 	{
-		isCangGO=true;
+		canSpin=true;
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(rewardSound);
 		RewardResultWindow.SetActive(false);
@@ -172,19 +172,19 @@ public class LuckySpinManager : MonoBehaviour {
 			PlayerPrefs.SetInt("SuperHeroChip",PlayerPrefs.GetInt("SuperHeroChip")+10);
 			break;
 		case 1:
-			UnityEngine.GameObject.Find("UI Root").gameObject.SendMessage("Set_Gold",100);
+			UnityEngine.GameObject.Find("UI Root").SendMessage("Set_Gold",100);
 			break;
 		case 2:
 			PlayerPrefs.SetInt("FantasyCoins",PlayerPrefs.GetInt("FantasyCoins")+30);
 			break;
 		case 3:
-			UnityEngine.GameObject.Find("UI Root").gameObject.SendMessage("Set_Gold",200);
+			UnityEngine.GameObject.Find("UI Root").SendMessage("Set_Gold",200);
 			break;
 		case 4:
 			PlayerPrefs.SetInt("HeroChip",PlayerPrefs.GetInt("HeroChip")+10);
 			break;
 		case 5:
-			UnityEngine.GameObject.Find("UI Root").gameObject.SendMessage("Set_Gold",500);
+			UnityEngine.GameObject.Find("UI Root").SendMessage("Set_Gold",500);
 			break;
 		case 6:
 			PlayerPrefs.SetInt("FantasyCoins",PlayerPrefs.GetInt("FantasyCoins")+10);
@@ -194,9 +194,9 @@ public class LuckySpinManager : MonoBehaviour {
 	}
 	public void GoFreeSpin()
 	{
-		if(isCangGO){
+		if(canSpin){
 			MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
-			isCangGO=false;
+			canSpin=false;
 			// The free count is saved before the spin starts, so closing the app mid-spin does not
 			// refund it.
 			PlayerSpinCount--;
@@ -207,15 +207,15 @@ public class LuckySpinManager : MonoBehaviour {
 	}
 	public void GoFantasySpin()
 	{
-		if(isCangGO){
+		if(canSpin){
 			MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
-			isCangGO=false;
-			int FantasyChip=PlayerPrefs.GetInt("FantasyCoins");
-			// A coin spin costs 20 coins. When the balance is short, the prompt opens and isCangGO
+			canSpin=false;
+			int coins=PlayerPrefs.GetInt("FantasyCoins");
+			// A coin spin costs 20 coins. When the balance is short, the prompt opens and canSpin
 			// stays false until one of its buttons is pressed.
-			if(FantasyChip>=20)
+			if(coins>=20)
 			{
-				PlayerPrefs.SetInt("FantasyCoins",FantasyChip-20);
+				PlayerPrefs.SetInt("FantasyCoins",coins-20);
 				GoSpinGo();
 				Refresh();
 			}else{
@@ -227,18 +227,18 @@ public class LuckySpinManager : MonoBehaviour {
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(rewardSound);
 		UnityEngine.GameObject.Find("UI Root").SendMessage("OnCMBDirectPayToGo","120");
 		payFantasyCoinWindow.SetActive(false);
-		isCangGO=true;
+		canSpin=true;
 		Refresh();
 	}
 	public void closeFantasyCoin120(){
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
 		payFantasyCoinWindow.SetActive(false);
-		isCangGO=true;
+		canSpin=true;
 	}
 
 	public void CloseWindow()
 	{
-		if(isCangGO){
+		if(canSpin){
 			MainLobbyUIController.Instance.UnLockMainLobbyTouch();
 			MainLobbyUIController.Instance.Close();
 			Window.SetActive(false);

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
-using Array = UnityScript.Lang.Array;
 
 [Serializable]
 public class ManagerLobby : MonoBehaviour
@@ -56,38 +53,38 @@ public class ManagerLobby : MonoBehaviour
 	public virtual void Awake()
 	{
 		self = this;
-		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "RoleCaption"), list_rolecaption);
-		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "StoreCaption"), list_storecaption);
-		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "WeaponCaption"), list_weaponcaption);
-		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "MapCaption"), list_mapcaption);
-		ReadCaption(RuntimeServices.op_Addition(RuntimeServices.op_Addition("GameText/", Global.LocalPath), "RoleUpCaption"), list_upgradecaption);
+		ReadCaption("GameText/" + Global.LocalPath + "RoleCaption", list_rolecaption);
+		ReadCaption("GameText/" + Global.LocalPath + "StoreCaption", list_storecaption);
+		ReadCaption("GameText/" + Global.LocalPath + "WeaponCaption", list_weaponcaption);
+		ReadCaption("GameText/" + Global.LocalPath + "MapCaption", list_mapcaption);
+		ReadCaption("GameText/" + Global.LocalPath + "RoleUpCaption", list_upgradecaption);
 	}
 
 	public virtual void Start()
 	{
 		Material material = ImageLoad.self.Create_Material();
-		material.mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg01");
-		Rect rect_pos = new Rect((float)(material.mainTexture.width / 2), (float)(material.mainTexture.height / 2), (float)material.mainTexture.width, (float)material.mainTexture.height);
+		material.mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg01");
+		Rect rect_pos = new Rect(material.mainTexture.width / 2, material.mainTexture.height / 2, material.mainTexture.width, material.mainTexture.height);
 		GUIMgrInfo mgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg, rect_pos, true, material);
 		bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 		for (int j = 0; j < 50; j++)
 		{
 			ManagerText.self.CreateTextObj(ImageLoad.self.GUIObj, 12, j);
 		}
-		SelectUI[0] = new LobbyRole();
-		SelectUI[0].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
-		SelectUI[2] = new LobbyItem();
-		SelectUI[2].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
-		SelectUI[1] = new LobbyWeapon();
-		SelectUI[1].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
-		SelectUI[3] = new LobbyMap();
-		SelectUI[3].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
-		SelectUI[4] = new LobbyIap();
-		SelectUI[4].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
-		SelectUI[5] = new LobbyScore();
-		SelectUI[5].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
-		SelectUI[6] = new LobbyUp();
-		SelectUI[6].Init((MyTouchRect[])null, (Array[])null, (Array[])null);
+		SelectUI[(int)EM_LobbyState.role] = new LobbyRole();
+		SelectUI[(int)EM_LobbyState.role].Init(null, null, null);
+		SelectUI[(int)EM_LobbyState.item] = new LobbyItem();
+		SelectUI[(int)EM_LobbyState.item].Init(null, null, null);
+		SelectUI[(int)EM_LobbyState.weapon] = new LobbyWeapon();
+		SelectUI[(int)EM_LobbyState.weapon].Init(null, null, null);
+		SelectUI[(int)EM_LobbyState.map] = new LobbyMap();
+		SelectUI[(int)EM_LobbyState.map].Init(null, null, null);
+		SelectUI[(int)EM_LobbyState.iap] = new LobbyIap();
+		SelectUI[(int)EM_LobbyState.iap].Init(null, null, null);
+		SelectUI[(int)EM_LobbyState.score] = new LobbyScore();
+		SelectUI[(int)EM_LobbyState.score].Init(null, null, null);
+		SelectUI[(int)EM_LobbyState.up] = new LobbyUp();
+		SelectUI[(int)EM_LobbyState.up].Init(null, null, null);
 		SelectUI[(int)firstState].CheckIn();
 		State = firstState;
 		SoundPlay.Self.PlayMusic();
@@ -100,11 +97,10 @@ public class ManagerLobby : MonoBehaviour
 			return;
 		}
 		int next;
-		bool flag = true;
-		if (bIap == flag)
+		if (bIap)
 		{
 			bIap = false;
-			next = 4;
+			next = (int)EM_LobbyState.iap;
 		}
 		else
 		{
@@ -127,8 +123,7 @@ public class ManagerLobby : MonoBehaviour
 	{
 		if (!pause)
 		{
-			DEVICETYPE deviceType = MyDevice.Type;
-			if (deviceType == DEVICETYPE.Android480x800)
+			if (MyDevice.Type == DEVICETYPE.Android480x800)
 			{
 				Screen.SetResolution(800, 480, true);
 			}
@@ -140,19 +135,19 @@ public class ManagerLobby : MonoBehaviour
 	{
 		if (index == 0)
 		{
-			string text = null;
+			string url = null;
 			DEVICETYPE deviceType = MyDevice.Type;
 			if (deviceType == DEVICETYPE.iPhone || deviceType == DEVICETYPE.iPhone4 || deviceType == DEVICETYPE.iPhone5)
 			{
-				text = "https://itunes.apple.com/app/id541044144?mt=8";
+				url = "https://itunes.apple.com/app/id541044144?mt=8";
 			}
 			else if (deviceType == DEVICETYPE.iPad)
 			{
-				text = "https://itunes.apple.com/app/id569775187?mt=8";
+				url = "https://itunes.apple.com/app/id569775187?mt=8";
 			}
-			if (text != null && text.Length > 1)
+			if (url != null && url.Length > 1)
 			{
-				Application.OpenURL(text);
+				Application.OpenURL(url);
 			}
 		}
 	}

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
@@ -22,44 +21,43 @@ public class MenuBegin : BaseUIClass
 		buttonTouch.touchRect = touchRect;
 		this.list_info_plist = list_info_plist;
 		this.list_info_tex = list_info_tex;
-		keyState = 0;
+		keyState = (int)EM_MenuState.begin;
 		mat = new Material[2];
 		self = this;
 	}
 
 	public override void CheckIn()
 	{
-		MenuBegin menuBegin = this;
 		GUIMgrInfo mgrInfo = ImageLoad.self.Get_Mgrinfo("bg");
-		if (RuntimeServices.EqualityOperator(mgrInfo, null))
+		if (mgrInfo == null)
 		{
 			mat[0] = ImageLoad.self.Create_Material();
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
-			Rect rect_pos = new Rect((float)(mat[0].mainTexture.width / 2), (float)(mat[0].mainTexture.height / 2), (float)mat[0].mainTexture.width, (float)mat[0].mainTexture.height);
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
+			Rect rect_pos = new Rect(mat[0].mainTexture.width / 2, mat[0].mainTexture.height / 2, mat[0].mainTexture.width, mat[0].mainTexture.height);
 			mgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg, rect_pos, false, mat[0]);
 			bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 		}
 		else
 		{
 			mat[0] = mgrInfo.guimgr.material;
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
 			bg_sprite.SetColor(Color.white);
 		}
 		mgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
-		if (RuntimeServices.EqualityOperator(mgrInfo, null))
+		if (mgrInfo == null)
 		{
 			mat[1] = ImageLoad.self.Create_Material();
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
 			mgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.menu, mat[1]);
 			list_sprite = mgrInfo.list_sprite;
-			menuBegin.Set_SpriteScaleAnimation(list_sprite[0]);
-			menuBegin.Set_SpriteScaleAnimation(list_sprite[35]);
+			Set_SpriteScaleAnimation(list_sprite[0]);
+			Set_SpriteScaleAnimation(list_sprite[35]);
 		}
 		else
 		{
 			list_sprite = mgrInfo.list_sprite;
 			mat[1] = mgrInfo.guimgr.material;
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
 		}
 		Show(true);
 		buttonTouch.Switch(0, true);

@@ -34,23 +34,23 @@ public class PanelGiftBeginner : MonoBehaviour
 		if (ImageLoad.self != null)
 		{
 			mat = ImageLoad.self.Create_Material();
-			string text = "gift01a";
+			string textureName = "gift01a";
 			// Provider 1 gets the other artwork; all other values use gift01a.
 			if (MMEgamePlugin.GetProvider() == 1)
 			{
-				text = "gift01b";
+				textureName = "gift01b";
 			}
-			mat.mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), text);
-			Rect rect = new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), (float)mat.mainTexture.width, (float)mat.mainTexture.height);
-			GUIMgrInfo gUIMgrInfo = ImageLoad.self.Create_SpriteList("GiftBeginner", GUIManager.Layers.character_shadow, rect, true, mat);
-			sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			mat.mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, textureName);
+			Rect rect = new Rect(Screen.width / 2, Screen.height / 2, mat.mainTexture.width, mat.mainTexture.height);
+			GUIMgrInfo mgrInfo = ImageLoad.self.Create_SpriteList("GiftBeginner", GUIManager.Layers.character_shadow, rect, true, mat);
+			sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			before_rect = new Rect[2];
 			// Reads the same touch file as the activation-code panel, so both share button
 			// layouts.
-			ReadFile.ReadtTouchInfoFile(RuntimeServices.op_Addition(MyDevice.DevicePath, "TexFile/gift"), before_rect);
-			Rect[] array = (Rect[])RuntimeServices.Coerce(before_rect.Clone(), typeof(Rect[]));
-			iPhoneConver.CGM2RectArray(array);
-			buttonTouch.touchRect = MyTouchRect.ConverRect(array);
+			ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", before_rect);
+			Rect[] rects = (Rect[])before_rect.Clone();
+			iPhoneConver.CGM2RectArray(rects);
+			buttonTouch.touchRect = MyTouchRect.ConverRect(rects);
 			buttonTouch.ignoreLock = true;
 			initialComplete = true;
 			return true;
@@ -119,12 +119,12 @@ public class PanelGiftBeginner : MonoBehaviour
 			{
 				return;
 			}
-			int index2 = buttonTouch.touchIndex;
-			if (index2 == 0)
+			int index = buttonTouch.touchIndex;
+			if (index == 0)
 			{
 				Close();
 			}
-			else if (index2 == 1)
+			else if (index == 1)
 			{
 				OnBuyBeginnerToGo();
 			}
