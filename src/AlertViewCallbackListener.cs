@@ -8,7 +8,7 @@ using System;
 public class AlertViewCallbackListener : MonoBehaviour
 {
 	public delegate void OnClickEventCallback(int alertViewId, int buttonId);
-	public delegate void OnClickEventCallbackForEditView(int alertViewId, int buttonId, string context);
+	public delegate void OnClickEventCallbackForEditView(int alertViewId, int buttonId, string content);
 	private OnClickEventCallback m_OnClickEventCallback;
 	private OnClickEventCallbackForEditView m_OnClickEventCallbackForEditView;
 	
@@ -41,8 +41,8 @@ public class AlertViewCallbackListener : MonoBehaviour
 	{
 		// Expects "<buttonIndex><U+FFFF><text>", the same separator used to join button titles;
 		// typed text containing that character would be cut off.
-		string[] param = content.Split(m_separator0.ToCharArray());
-		m_OnClickEventCallbackForEditView(int.Parse(name.Split("#".ToCharArray())[1]), int.Parse(param[0]), param[1]);
+		string[] parts = content.Split(m_separator0.ToCharArray());
+		m_OnClickEventCallbackForEditView(int.Parse(name.Split("#".ToCharArray())[1]), int.Parse(parts[0]), parts[1]);
 		Destroy(gameObject);
 	}
 }

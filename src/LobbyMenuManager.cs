@@ -26,14 +26,12 @@ public class LobbyMenuManager : MonoBehaviour {
 	}
 	public void SetFantasyCoins(){
 		Window.SetActive(true);
-		int FantasyCoins = PlayerPrefs.GetInt("FantasyCoins");
-		FantasyCoinsLabel.text=FantasyCoins.ToString();
+		FantasyCoinsLabel.text=PlayerPrefs.GetInt("FantasyCoins").ToString();
 	
 	}
 	public void SetStageFantasyCoins(){
 		StageFantasyWindow.SetActive(true);
-		int FantasyCoins = PlayerPrefs.GetInt("FantasyCoins");
-		StageFantasyCoinsLabel.text=FantasyCoins.ToString();
+		StageFantasyCoinsLabel.text=PlayerPrefs.GetInt("FantasyCoins").ToString();
 	}
 	public void CloseStageFantasyCoins(){
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
@@ -45,9 +43,8 @@ public class LobbyMenuManager : MonoBehaviour {
 	/// here keeps the isHeroChip, ChipCount and texture left by the previous call.
 	/// </summary>
 	public void ShowAwakenButton(bool isOpen){
-		AwakenButton.gameObject.SetActive(isOpen);
-		int selectHeroID=PlayerPrefs.GetInt("SelectHeroID");
-		switch(selectHeroID){
+		AwakenButton.SetActive(isOpen);
+		switch(PlayerPrefs.GetInt("SelectHeroID")){
 			case 6040002:{isHeroChip=true;ChipCount=20;AwakenWindowBGTexture.mainTexture=AwakenChipTextures[0];};break;
 			case 6030002:{isHeroChip=true;ChipCount=20;AwakenWindowBGTexture.mainTexture=AwakenChipTextures[0];};break;
 			case 6040003:{isHeroChip=true;ChipCount=20;AwakenWindowBGTexture.mainTexture=AwakenChipTextures[0];};break;
@@ -62,14 +59,14 @@ public class LobbyMenuManager : MonoBehaviour {
 		}
 	}
 	public void ShowAwakenWindow(){
-		AwakeWindow.gameObject.SetActive(true);
+		AwakeWindow.SetActive(true);
 		gameObject.SendMessage("SetManagerLobbyUI",false);
 	}
 	public void CloseAwakenWindow(){
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(unlockSound);
-		AwakeWindow.gameObject.SetActive(false);
-		HeroChipPurchaseWindow.gameObject.SetActive(false);
-		SuperHeroChipPurchaseWindow.gameObject.SetActive(false);
+		AwakeWindow.SetActive(false);
+		HeroChipPurchaseWindow.SetActive(false);
+		SuperHeroChipPurchaseWindow.SetActive(false);
 		StartCoroutine("closeChipPanel");
 	}
 	/// <summary>
@@ -84,31 +81,31 @@ public class LobbyMenuManager : MonoBehaviour {
 				PlayerPrefs.SetInt("HeroChip",PlayerPrefs.GetInt("HeroChip")-ChipCount);
 				// One counter per hero ID. Each successful awakening adds 1, and SelectRole is
 				// sent right after, so the lobby sees the new value.
-				string autoKey="awaken"+PlayerPrefs.GetInt("SelectHeroID").ToString();
-				PlayerPrefs.SetInt(autoKey,PlayerPrefs.GetInt(autoKey)+1);
+				string awakenKey="awaken"+PlayerPrefs.GetInt("SelectHeroID");
+				PlayerPrefs.SetInt(awakenKey,PlayerPrefs.GetInt(awakenKey)+1);
 				gameObject.SendMessage("SelectRole");
-				HeroChipPurchaseWindow.gameObject.SetActive(false);
-				SuperHeroChipPurchaseWindow.gameObject.SetActive(false);
-				AwakeWindow.gameObject.SetActive(false);
+				HeroChipPurchaseWindow.SetActive(false);
+				SuperHeroChipPurchaseWindow.SetActive(false);
+				AwakeWindow.SetActive(false);
 				gameObject.SendMessage("SetManagerLobbyUI",true);
 			}else{
-				AwakeWindow.gameObject.SetActive(false);
-				HeroChipPurchaseWindow.gameObject.SetActive(true);
+				AwakeWindow.SetActive(false);
+				HeroChipPurchaseWindow.SetActive(true);
 			}
 		}else{
 			if(PlayerPrefs.GetInt("SuperHeroChip")>=ChipCount){
 				MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
 				PlayerPrefs.SetInt("SuperHeroChip",PlayerPrefs.GetInt("SuperHeroChip")-ChipCount);
-				string autoKey="awaken"+PlayerPrefs.GetInt("SelectHeroID").ToString();
-				PlayerPrefs.SetInt(autoKey,PlayerPrefs.GetInt(autoKey)+1);
+				string awakenKey="awaken"+PlayerPrefs.GetInt("SelectHeroID");
+				PlayerPrefs.SetInt(awakenKey,PlayerPrefs.GetInt(awakenKey)+1);
 				gameObject.SendMessage("SelectRole");
-				HeroChipPurchaseWindow.gameObject.SetActive(false);
-				SuperHeroChipPurchaseWindow.gameObject.SetActive(false);
+				HeroChipPurchaseWindow.SetActive(false);
+				SuperHeroChipPurchaseWindow.SetActive(false);
 				gameObject.SendMessage("SetManagerLobbyUI",true);
-				AwakeWindow.gameObject.SetActive(false);
+				AwakeWindow.SetActive(false);
 			}else{
-				AwakeWindow.gameObject.SetActive(false);
-				SuperHeroChipPurchaseWindow.gameObject.SetActive(true);
+				AwakeWindow.SetActive(false);
+				SuperHeroChipPurchaseWindow.SetActive(true);
 			}
 		}
 	}
@@ -119,12 +116,12 @@ public class LobbyMenuManager : MonoBehaviour {
 	public void GetHeroChop(){
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(LuckySpinManager.Instance.rewardSound);
 		gameObject.SendMessage("OnCMBDirectPayToGo","HeroChip25");
-		HeroChipPurchaseWindow.gameObject.SetActive(false);
+		HeroChipPurchaseWindow.SetActive(false);
 	}
 	public void GetSuperHeroChop(){
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(LuckySpinManager.Instance.rewardSound);
 		gameObject.SendMessage("OnCMBDirectPayToGo","SuperHeroChip25");
-		SuperHeroChipPurchaseWindow.gameObject.SetActive(false);
+		SuperHeroChipPurchaseWindow.SetActive(false);
 	}
 	/// <summary>
 	/// The lobby UI is turned back on 0.15 s after the windows close, not in the same frame as

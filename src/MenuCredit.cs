@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -44,7 +43,7 @@ public class MenuCredit : BaseUIClass
 		buttonTouch.touchRect = touchRect;
 		this.list_info_plist = list_info_plist;
 		this.list_info_tex = list_info_tex;
-		keyState = 2;
+		keyState = (int)EM_MenuState.credits;
 		// Slots: 0 background, 1 menu00 atlas, 2 credits image. CheckOut walks all three, so each
 		// must be set by CheckIn first.
 		mat = new Material[3];
@@ -53,68 +52,68 @@ public class MenuCredit : BaseUIClass
 
 	public override void CheckIn()
 	{
-		for (int i = 0; i < 1; i++)
+		for (int i = 0; i < (int)EM_TEXT.max; i++)
 		{
 			GUITextObj tObj = ManagerText.self.GetTextObj(i);
 			dd_credit.Set_TextInfo(i, tObj);
 		}
 		// Text slot 0 is bound to dd_credit just above; the version string goes into that same
 		// slot.
-		ManagerText.self.SetText(0, RuntimeServices.op_Addition("Ver. ", MyGameSetting.ver));
-		GUIMgrInfo gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("bg");
+		ManagerText.self.SetText((int)EM_TEXT.version, "Ver. " + MyGameSetting.ver);
+		GUIMgrInfo mgrInfo = ImageLoad.self.Get_Mgrinfo("bg");
 		// A sprite list is built only the first time; later visits reuse it and reload only the
 		// texture, since CheckOut clears textures but keeps the sprite lists.
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		if (mgrInfo == null)
 		{
 			mat[0] = ImageLoad.self.Create_Material();
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
 			// The rect is centred on half the texture size, so the background's top-left sits at
 			// the origin.
-			Rect rect = new Rect((float)(mat[0].mainTexture.width / 2), (float)(mat[0].mainTexture.height / 2), (float)mat[0].mainTexture.width, (float)mat[0].mainTexture.height);
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg_back, rect, false, mat[0]);
-			bg_sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			Rect rect = new Rect(mat[0].mainTexture.width / 2, mat[0].mainTexture.height / 2, mat[0].mainTexture.width, mat[0].mainTexture.height);
+			mgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg_back, rect, false, mat[0]);
+			bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 		}
 		else
 		{
-			mat[0] = gUIMgrInfo.guimgr.material;
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
+			mat[0] = mgrInfo.guimgr.material;
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
 			if (bg_sprite == null)
 			{
-				bg_sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+				bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			}
 		}
-		gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("credits");
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		mgrInfo = ImageLoad.self.Get_Mgrinfo("credits");
+		if (mgrInfo == null)
 		{
 			mat[2] = ImageLoad.self.Create_Material();
-			mat[2].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "credits");
+			mat[2].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "credits");
 			// Centred on the screen, unlike the background which is centred on its own size.
-			Rect rect2 = new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), (float)mat[2].mainTexture.width, (float)mat[2].mainTexture.height);
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("credits", GUIManager.Layers.bg, rect2, false, mat[2]);
-			spriteCredits = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			Rect creditsRect = new Rect(Screen.width / 2, Screen.height / 2, mat[2].mainTexture.width, mat[2].mainTexture.height);
+			mgrInfo = ImageLoad.self.Create_SpriteList("credits", GUIManager.Layers.bg, creditsRect, false, mat[2]);
+			spriteCredits = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 		}
 		else
 		{
-			mat[2] = gUIMgrInfo.guimgr.material;
-			mat[2].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "credits");
+			mat[2] = mgrInfo.guimgr.material;
+			mat[2].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "credits");
 			if (spriteCredits == null)
 			{
-				spriteCredits = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+				spriteCredits = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			}
 		}
-		gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		mgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
+		if (mgrInfo == null)
 		{
 			mat[1] = ImageLoad.self.Create_Material();
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
-			list_sprite_menu00 = gUIMgrInfo.list_sprite;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
+			mgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
+			list_sprite_menu00 = mgrInfo.list_sprite;
 		}
 		else
 		{
-			list_sprite_menu00 = gUIMgrInfo.list_sprite;
-			mat[1] = gUIMgrInfo.guimgr.material;
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+			list_sprite_menu00 = mgrInfo.list_sprite;
+			mat[1] = mgrInfo.guimgr.material;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
 		}
 		// Only state 0 is shown on entry, so isCredit is set to match, even if an earlier visit left it false.
 		isCredit = true;
@@ -129,7 +128,7 @@ public class MenuCredit : BaseUIClass
 		Show(0, false);
 		Show(1, false);
 		ShowBase(false);
-		ManagerText.self.SetEnable(0, false);
+		ManagerText.self.SetEnable((int)EM_TEXT.version, false);
 		buttonTouch.Switch(4, false);
 		for (int i = 0; i < mat.Length; i++)
 		{
@@ -142,12 +141,11 @@ public class MenuCredit : BaseUIClass
 
 	public override int CheckButton()
 	{
-		EM_MenuState num = (EM_MenuState)keyState;
+		EM_MenuState nextState = (EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down)
 		{
-			int index = buttonTouch.touchIndex;
-			if (index == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
@@ -160,39 +158,35 @@ public class MenuCredit : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
-			int index2 = buttonTouch.touchIndex;
-			if (index2 == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1f, 1f);
 				// The screen only leaves on release over the same button; sliding off (anotherup)
 				// just restores the size.
-				num = EM_MenuState.begin;
+				nextState = EM_MenuState.begin;
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
-			int index3 = buttonTouch.touchIndex;
-			if (index3 == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1f, 1f);
 			}
 		}
 		if (buttonTouch.Check_ButtonBack())
 		{
-			num = EM_MenuState.begin;
+			nextState = EM_MenuState.begin;
 		}
-		return (int)num;
+		return (int)nextState;
 	}
 
 	public virtual void ChangeCredit()
 	{
 		// Hides the current view before flipping the flag, then shows the new one, so exactly one
 		// view stays visible.
-		int state = ((!isCredit) ? 1 : 0);
-		Show(state, false);
+		Show(isCredit ? 0 : 1, false);
 		isCredit = !isCredit;
-		int state2 = ((!isCredit) ? 1 : 0);
-		Show(state2, true);
+		Show(isCredit ? 0 : 1, true);
 	}
 
 	public virtual void Show(int state, bool visible)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -37,44 +36,44 @@ public class MenuOption : BaseUIClass
 		buttonTouch.touchRect = touchRect;
 		this.list_info_plist = list_info_plist;
 		this.list_info_tex = list_info_tex;
-		keyState = 1;
+		keyState = (int)EM_MenuState.option;
 		mat = new Material[2];
 		self = this;
 	}
 
 	public override void CheckIn()
 	{
-		GUIMgrInfo gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("bg");
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		GUIMgrInfo mgrInfo = ImageLoad.self.Get_Mgrinfo("bg");
+		if (mgrInfo == null)
 		{
 			mat[0] = ImageLoad.self.Create_Material();
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
-			Rect rect = new Rect((float)(mat[0].mainTexture.width / 2), (float)(mat[0].mainTexture.height / 2), (float)mat[0].mainTexture.width, (float)mat[0].mainTexture.height);
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg_back, rect, false, mat[0]);
-			bg_sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
+			Rect rect = new Rect(mat[0].mainTexture.width / 2, mat[0].mainTexture.height / 2, mat[0].mainTexture.width, mat[0].mainTexture.height);
+			mgrInfo = ImageLoad.self.Create_SpriteList("bg", GUIManager.Layers.bg_back, rect, false, mat[0]);
+			bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 		}
 		else
 		{
-			mat[0] = gUIMgrInfo.guimgr.material;
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/common/"), "bg00");
+			mat[0] = mgrInfo.guimgr.material;
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/common/", "bg00");
 			if (bg_sprite == null)
 			{
-				bg_sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+				bg_sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			}
 		}
-		gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		mgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
+		if (mgrInfo == null)
 		{
 			mat[1] = ImageLoad.self.Create_Material();
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
-			list_sprite = gUIMgrInfo.list_sprite;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
+			mgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
+			list_sprite = mgrInfo.list_sprite;
 		}
 		else
 		{
-			list_sprite = gUIMgrInfo.list_sprite;
-			mat[1] = gUIMgrInfo.guimgr.material;
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+			list_sprite = mgrInfo.list_sprite;
+			mat[1] = mgrInfo.guimgr.material;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
 		}
 		Show(true);
 		buttonTouch.Switch(4, true);
@@ -110,12 +109,11 @@ public class MenuOption : BaseUIClass
 
 	public override int CheckButton()
 	{
-		EM_MenuState num = (EM_MenuState)keyState;
+		EM_MenuState nextState = (EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down)
 		{
-			int index = buttonTouch.touchIndex;
-			if (index == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite[5].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
@@ -123,57 +121,53 @@ public class MenuOption : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
-			int index2 = buttonTouch.touchIndex;
-			if (index2 == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite[5].SetSize(1f, 1f);
-				num = EM_MenuState.begin;
+				nextState = EM_MenuState.begin;
 			}
-			else if (index2 == 6)
+			else if (buttonTouch.touchIndex == 6)
 			{
 				SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
-			int index3 = buttonTouch.touchIndex;
-			if (index3 == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite[5].SetSize(1f, 1f);
 			}
-			else if (index3 == 6)
+			else if (buttonTouch.touchIndex == 6)
 			{
 				SoundPlay.Self.PlaySound("button");
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.move)
 		{
-			int num2 = default(int);
-			int index4 = buttonTouch.touchIndex;
-			if (index4 == 5)
+			if (buttonTouch.touchIndex == 5)
 			{
 				// Moves that would push the knob outside [x_min, x_max] are dropped whole, so a
 				// fast drag can stop short of the end.
-				num2 = Check_Dis((int)buttonTouch.touchRect[5].rect.x, (int)buttonTouch.touchDis.x);
-				buttonTouch.touchRect[5].rect.x += num2;
+				int shift = Check_Dis((int)buttonTouch.touchRect[5].rect.x, (int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[5].rect.x += shift;
 				// Sprite 9 is drawn for the music knob and sprite 10 for sound; they move by the
 				// same shift as the touch rects.
-				Set_vol_pos(9, num2);
+				Set_vol_pos(9, shift);
 				Set_Music();
 			}
-			else if (index4 == 6)
+			else if (buttonTouch.touchIndex == 6)
 			{
-				num2 = Check_Dis((int)buttonTouch.touchRect[6].rect.x, (int)buttonTouch.touchDis.x);
-				buttonTouch.touchRect[6].rect.x += num2;
-				Set_vol_pos(10, num2);
+				int shift = Check_Dis((int)buttonTouch.touchRect[6].rect.x, (int)buttonTouch.touchDis.x);
+				buttonTouch.touchRect[6].rect.x += shift;
+				Set_vol_pos(10, shift);
 				Set_Sound();
 			}
 		}
 		if (buttonTouch.Check_ButtonBack())
 		{
-			num = EM_MenuState.begin;
+			nextState = EM_MenuState.begin;
 		}
-		return (int)num;
+		return (int)nextState;
 	}
 
 	public virtual void Show(bool visible)
@@ -187,8 +181,7 @@ public class MenuOption : BaseUIClass
 	}
 
 	/// <summary>
-	/// x_max is x_min plus a track length in screen pixels for each device type; other types leave
-	/// x_max at 0, giving a zero or negative range.
+	/// x_max is x_min plus a track length in screen pixels for each device type.
 	/// </summary>
 	private void Init_Range()
 	{
@@ -215,26 +208,24 @@ public class MenuOption : BaseUIClass
 
 	private void Init_Sound()
 	{
-		int num = default(int);
 		// Example: vol 0.5 on a 316 px track gives a 158 px shift from x_min.
-		num = (int)(SoundManager.vol_sound * (float)(x_max - x_min));
+		int shift = (int)(SoundManager.vol_sound * (x_max - x_min));
 		// The sound rect is shifted from the same start as music, so both tracks begin at x_min.
-		buttonTouch.RectReset(6, new Vector2((float)num, 0f));
-		Set_vol_pos(10, num);
+		buttonTouch.RectReset(6, new Vector2(shift, 0f));
+		Set_vol_pos(10, shift);
 	}
 
 	private void Init_Music()
 	{
-		int num = default(int);
-		num = (int)(SoundManager.vol_music * (float)(x_max - x_min));
-		buttonTouch.RectReset(5, new Vector2((float)num, 0f));
-		Set_vol_pos(9, num);
+		int shift = (int)(SoundManager.vol_music * (x_max - x_min));
+		buttonTouch.RectReset(5, new Vector2(shift, 0f));
+		Set_vol_pos(9, shift);
 	}
 
 	private int Check_Dis(int rect_x, int dis)
 	{
-		int num = rect_x + dis;
-		if (num < x_min || num > x_max)
+		int newX = rect_x + dis;
+		if (newX < x_min || newX > x_max)
 		{
 			dis = 0;
 		}
@@ -243,9 +234,8 @@ public class MenuOption : BaseUIClass
 
 	private float GetVol(int xpos)
 	{
-		// Inverse of Init_Sound/Init_Music: x_min+158 on a 316 track gives 0.5. An equal min and
-		// max divides by zero.
-		return (float)(xpos - x_min) / (float)(x_max - x_min);
+		// Inverse of Init_Sound/Init_Music: x_min+158 on a 316 track gives 0.5.
+		return (float)(xpos - x_min) / (x_max - x_min);
 	}
 
 	private void Set_Music()
@@ -260,12 +250,12 @@ public class MenuOption : BaseUIClass
 		SoundPlay.Self.Set_SoundVol(SoundManager.vol_sound);
 	}
 
-	private void Set_vol_pos(int option, int shift_x)
+	private void Set_vol_pos(int spriteIndex, int shift_x)
 	{
-		Vector2 pos = list_sprite[option].GetPos();
+		Vector2 pos = list_sprite[spriteIndex].GetPos();
 		// Screen pixels are converted to sprite coordinates so the knob follows the touch rect.
-		pos.x += iPhoneConver.ScreenPosToGm2Pos(new Vector2((float)shift_x, 0f)).x;
-		list_sprite[option].SetPos(pos.x, pos.y);
+		pos.x += iPhoneConver.ScreenPosToGm2Pos(new Vector2(shift_x, 0f)).x;
+		list_sprite[spriteIndex].SetPos(pos.x, pos.y);
 	}
 
 	// The NGUI settings' "music|sound": both volumes applied and saved.
@@ -285,11 +275,11 @@ public class MenuOption : BaseUIClass
 		SaveOption();
 	}
 
-	private void Move_Knob(int index, int option, float vol)
+	private void Move_Knob(int rectIndex, int spriteIndex, float vol)
 	{
-		int num = x_min + (int)(vol * (float)(x_max - x_min)) - (int)buttonTouch.touchRect[index].rect.x;
-		buttonTouch.touchRect[index].rect.x += num;
-		Set_vol_pos(option, num);
+		int shift = x_min + (int)(vol * (x_max - x_min)) - (int)buttonTouch.touchRect[rectIndex].rect.x;
+		buttonTouch.touchRect[rectIndex].rect.x += shift;
+		Set_vol_pos(spriteIndex, shift);
 	}
 
 	private void SaveOption()

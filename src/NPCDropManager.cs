@@ -50,15 +50,15 @@ public class NPCDropManager : MonoBehaviour {
 		print("Monster - Drop - 峯");
 		// FirstHitCount is a lifetime count saved in PlayerPrefs. KillCount counts only kills
 		// since this object was created and is reset after a 50 or 100 milestone.
-		int ToiTalNumber = PlayerPrefs.GetInt("FirstHitCount");
-		ToiTalNumber++;
+		int totalKills = PlayerPrefs.GetInt("FirstHitCount");
+		totalKills++;
 		KillCount++;
-		PlayerPrefs.SetInt("FirstHitCount",ToiTalNumber);
-		switch(ToiTalNumber) {
-		case 1:DropInit(Position,ToiTalNumber);break;
-		case 10:DropInit(Position,ToiTalNumber);break;
-		case 50:{KillCount=0;DropInit(Position,ToiTalNumber);};break;
-		case 100:{KillCount=0;DropInit(Position,ToiTalNumber);};break;
+		PlayerPrefs.SetInt("FirstHitCount",totalKills);
+		switch(totalKills) {
+		case 1:DropInit(Position,totalKills);break;
+		case 10:DropInit(Position,totalKills);break;
+		case 50:{KillCount=0;DropInit(Position,totalKills);};break;
+		case 100:{KillCount=0;DropInit(Position,totalKills);};break;
 		// Apart from the milestones, a random pickup appears every 50th kill in the session.
 		default:{
 			if(KillCount==50){
@@ -69,10 +69,9 @@ public class NPCDropManager : MonoBehaviour {
 		};break;
 		}
 	}
-	void DropInit(Vector3 Position,int index){
-		GameObject aa=Resources.Load("Prefab/item/X") as GameObject;
-		GameObject ItemObj=(GameObject) Instantiate(aa);
-		ItemObj.transform.GetComponent<ItemDropTrigger>().BonusDrop=index;
+	void DropInit(Vector3 Position,int bonusDrop){
+		GameObject ItemObj=(GameObject) Instantiate(Resources.Load("Prefab/item/X") as GameObject);
+		ItemObj.transform.GetComponent<ItemDropTrigger>().BonusDrop=bonusDrop;
 		// Pulls the spawn point back inside the arena edges, about 19 units from the centre on x
 		// and z, so the pickup stays reachable.
 		if(Position.x>=20)

@@ -32,14 +32,14 @@ public class ShopItemManager : MonoBehaviour {
     public void Init()
     {
         Instance = this;
-        HotPurchase.gameObject.SetActive(false);
+        HotPurchase.SetActive(false);
         LobbyMenuManager.Instance.SetFantasyCoins();
         dataLoader();
-        int i = 0;
-        // ij = Count / 5 caps how far the row index ii can advance; e.g. 12 items give ij = 2, so
-        // rows 0, 1 and 2.
-        int ij = _ItemInfoList.Count / 5;
-        int ii = 0;
+        int column = 0;
+        // lastRow = Count / 5 caps how far the row index can advance; e.g. 12 items give
+        // lastRow = 2, so rows 0, 1 and 2.
+        int lastRow = _ItemInfoList.Count / 5;
+        int row = 0;
         
         for (int j = 0; j < _ItemInfoList.Count; j++)
         {
@@ -48,7 +48,7 @@ public class ShopItemManager : MonoBehaviour {
             g.transform.localScale = new Vector3(1f, 1f, 1f);
             // Cells are 105 units apart, five per row; e.g. item 6 of 12 lands at column 1, row 1
             // (+105, -105).
-            g.transform.localPosition = new Vector3(g.transform.position.x + 105 * i, g.transform.position.y - 105 * ii, g.transform.position.z);
+            g.transform.localPosition = new Vector3(g.transform.position.x + 105 * column, g.transform.position.y - 105 * row, g.transform.position.z);
             
 
             g.GetComponent<ItemInfo>().Id = _ItemInfoList[j].Id;
@@ -61,13 +61,13 @@ public class ShopItemManager : MonoBehaviour {
             g.GetComponent<UIEventListener>().onClick += select;
             g.name = _ItemInfoList[j].ItemName;
 
-            i++;
-            if (i % 5 == 0)
+            column++;
+            if (column % 5 == 0)
             {
-                i = 0;
-                if (ii < ij)
+                column = 0;
+                if (row < lastRow)
                 {
-                    ii++;
+                    row++;
                 }
             }
 
@@ -85,7 +85,7 @@ public class ShopItemManager : MonoBehaviour {
             // five items.
             if (j == 3 || j == 4)
             {
-                g.gameObject.GetComponent<ItemInfo>()._TweenScale.Play(true);
+                g.GetComponent<ItemInfo>()._TweenScale.Play(true);
                 DoTween.Add(g);
             }
 
@@ -146,13 +146,13 @@ public class ShopItemManager : MonoBehaviour {
 
         MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
 
-        if (g.gameObject.name == "奇幻币60枚" || g.gameObject.name == "奇幻币120枚")
+        if (g.name == "奇幻币60枚" || g.name == "奇幻币120枚")
         {
-            HotPurchase.gameObject.SetActive(true);
+            HotPurchase.SetActive(true);
         }
         else
         {
-            HotPurchase.gameObject.SetActive(false);
+            HotPurchase.SetActive(false);
         }
 
         // A different item moves the selection and arms it. The same item is re-armed if disarmed,
@@ -167,7 +167,7 @@ public class ShopItemManager : MonoBehaviour {
             g.GetComponent<ItemInfo>().select = true;
             Dec.text = g.GetComponent<ItemInfo>().ItemDec;
 
-            if (g.gameObject.name == "奇幻币60枚")
+            if (g.name == "奇幻币60枚")
             {
                 // The bonus line shows until the FirstFantasyCoins60 or 120 key exists; only the
                 // key's presence is checked.
@@ -176,7 +176,7 @@ public class ShopItemManager : MonoBehaviour {
                     Dec.text = g.GetComponent<ItemInfo>().ItemDec + "\n[3bff7e]首次购买额外赠送英雄碎片X10";
                 }
             }
-            else if (g.gameObject.name == "奇幻币120枚")
+            else if (g.name == "奇幻币120枚")
             {
                 if (!PlayerPrefs.HasKey("FirstFantasyCoins120"))
                 {
@@ -185,7 +185,7 @@ public class ShopItemManager : MonoBehaviour {
             }
 
             Select_ui.transform.position = g.transform.position;
-            g.gameObject.GetComponent<ItemInfo>()._TweenScale.to = new Vector3(1f, 1f, 1f);
+            g.GetComponent<ItemInfo>()._TweenScale.to = new Vector3(1f, 1f, 1f);
         }
         else
         {
@@ -225,7 +225,7 @@ public class ShopItemManager : MonoBehaviour {
                 }
                 
             }
-            g.gameObject.GetComponent<ItemInfo>()._TweenScale.to = new Vector3(1f, 1f, 1f);
+            g.GetComponent<ItemInfo>()._TweenScale.to = new Vector3(1f, 1f, 1f);
         }
     }
 
@@ -267,7 +267,7 @@ public class ShopItemManager : MonoBehaviour {
         _ItemInfoList = new List<ItemInfo>();
 
 
-        TextAsset textAsset = null;
+        TextAsset textAsset;
 
         // SIM type 0 loads ShopItemList; any other type loads ShopItemList_lt.
         int SimType = MMEgamePlugin.getSIMType();
@@ -291,20 +291,20 @@ public class ShopItemManager : MonoBehaviour {
         // hold either character.
         string s = textAsset.text;
         s = s.Replace("\\n", "\n");
-        string[] param = s.Split(',');
+        string[] records = s.Split(',');
 
-        for (int i = 0; i < param.Length; i++)
+        for (int i = 0; i < records.Length; i++)
         {
-            string[] cmd = param[i].Split('|');
+            string[] fields = records[i].Split('|');
 
             ItemInfo _ItemInfo = new ItemInfo();
             // A record with fewer than five fields or a non-numeric id throws, as does the empty
             // record after a trailing comma.
-            _ItemInfo.Id = int.Parse(cmd[0]);
-            _ItemInfo.ItemName = cmd[1].Trim();//sprit>itemName
-            _ItemInfo.ItemPurchaseName = cmd[2];
-            _ItemInfo.ItemDec = cmd[3];
-            _ItemInfo.ItemSprite = cmd[4];
+            _ItemInfo.Id = int.Parse(fields[0]);
+            _ItemInfo.ItemName = fields[1].Trim();//sprit>itemName
+            _ItemInfo.ItemPurchaseName = fields[2];
+            _ItemInfo.ItemDec = fields[3];
+            _ItemInfo.ItemSprite = fields[4];
 
             _ItemInfoList.Add(_ItemInfo);
         }

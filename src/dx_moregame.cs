@@ -6,8 +6,7 @@ public class dx_moregame : MonoBehaviour {
     void Start()
     {
         // The object stays active only when getSIMType returns 2.
-        int type = MMEgamePlugin.getSIMType();
-        if (type != 2)
+        if (MMEgamePlugin.getSIMType() != 2)
         {
             this.gameObject.SetActive(false);
         }
