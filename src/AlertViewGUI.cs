@@ -122,10 +122,10 @@ public class AlertViewGUI : MonoBehaviour
         
         m_state = ShowState.End;
 
-        GameObject obj = GameObject.Find("AlertViewCallbackListener#" + m_alertViewId);
+        GameObject listener = GameObject.Find("AlertViewCallbackListener#" + m_alertViewId);
         // The button index is sent as a string because SendMessage passes one argument to the
         // listener's onClick.
-        obj.SendMessage("onClick", buttonId + string.Empty);
+        listener.SendMessage("onClick", buttonId + string.Empty);
     }
 
     void Start()

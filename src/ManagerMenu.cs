@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using Array = UnityScript.Lang.Array;
 
 [Serializable]
@@ -30,7 +29,7 @@ public class ManagerMenu : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup + (float)DateTime.Now.Second);
+		UnityEngine.Random.seed = (int)(Time.realtimeSinceStartup + DateTime.Now.Second);
 		Application.targetFrameRate = 60;
 	}
 
@@ -46,19 +45,19 @@ public class ManagerMenu : MonoBehaviour
 		}
 		ImageLoad.self.Read_tex("menu00", info_tex[0]);
 		ImageLoad.self.Read_plist("menu00", info_plist[0]);
-		Rect[] array = new Rect[14];
-		ReadFile.ReadtTouchInfoFile(RuntimeServices.op_Addition(MyDevice.DevicePath, "TexFile/menu"), array);
-		array = iPhoneConver.CGM2RectArray(array);
-		MyTouchRect[] touchRect = MyTouchRect.ConverRect(array);
-		SelectUI[0] = new MenuBegin();
-		SelectUI[0].Init(touchRect, info_tex, info_plist);
-		SelectUI[0].CheckIn();
-		SelectUI[2] = new MenuCredit();
-		SelectUI[2].Init(touchRect, info_tex, info_plist);
-		SelectUI[1] = new MenuOption();
-		SelectUI[1].Init(touchRect, info_tex, info_plist);
-		SelectUI[3] = new MenuHelp();
-		SelectUI[3].Init(touchRect, info_tex, info_plist);
+		Rect[] rects = new Rect[14];
+		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
+		rects = iPhoneConver.CGM2RectArray(rects);
+		MyTouchRect[] touchRect = MyTouchRect.ConverRect(rects);
+		SelectUI[(int)EM_MenuState.begin] = new MenuBegin();
+		SelectUI[(int)EM_MenuState.begin].Init(touchRect, info_tex, info_plist);
+		SelectUI[(int)EM_MenuState.begin].CheckIn();
+		SelectUI[(int)EM_MenuState.credits] = new MenuCredit();
+		SelectUI[(int)EM_MenuState.credits].Init(touchRect, info_tex, info_plist);
+		SelectUI[(int)EM_MenuState.option] = new MenuOption();
+		SelectUI[(int)EM_MenuState.option].Init(touchRect, info_tex, info_plist);
+		SelectUI[(int)EM_MenuState.help] = new MenuHelp();
+		SelectUI[(int)EM_MenuState.help].Init(touchRect, info_tex, info_plist);
 		SoundPlay.Self.Set_MusicVol(SoundManager.vol_music);
 		SoundPlay.Self.PlayMusic();
 		// The NGUI settings' sliders start at the saved volumes ("music|sound").
@@ -91,8 +90,7 @@ public class ManagerMenu : MonoBehaviour
 	{
 		if (!pause)
 		{
-			DEVICETYPE deviceType = MyDevice.Type;
-			if (deviceType == DEVICETYPE.Android480x800)
+			if (MyDevice.Type == DEVICETYPE.Android480x800)
 			{
 				Screen.SetResolution(800, 480, true);
 			}

@@ -59,9 +59,9 @@ public class MapWindowController : MonoBehaviour {
 	{
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(MainLobbyUIController.Instance.ClickSound);
 		
-		MapWindow.gameObject.SetActive(false);
+		MapWindow.SetActive(false);
 		
-		MapWindow.transform.FindChild("GetButton").transform.localPosition = new Vector3(0,-92,0);
+		MapWindow.transform.FindChild("GetButton").localPosition = new Vector3(0,-92,0);
 		
 		StartCoroutine("setSelectMapActive");
 		
@@ -71,7 +71,7 @@ public class MapWindowController : MonoBehaviour {
 	{
 		MainLobbyUIController.Instance.mainLobbySoundSource.PlayOneShot(LobbyMenuManager.Instance.unlockSound);
 		
-		MapWindow.gameObject.SetActive(false);
+		MapWindow.SetActive(false);
 		
 		StartCoroutine("setSelectMapActive");
 	}
@@ -102,13 +102,13 @@ public class MapWindowController : MonoBehaviour {
 				BG.mainTexture = FantasyCoin120;
 				
 				// GetButton moves to y -98 for the coin backdrop and back to -92 when leaving it.
-				MapWindow.transform.FindChild("GetButton").transform.localPosition = new Vector3(0,-98,0);
+				MapWindow.transform.FindChild("GetButton").localPosition = new Vector3(0,-98,0);
 			}
 		}else{
 			
 			MapWindow.SetActive(false);
 			
-			MapWindow.transform.FindChild("GetButton").transform.localPosition = new Vector3(0,-92,0);
+			MapWindow.transform.FindChild("GetButton").localPosition = new Vector3(0,-92,0);
 			
 			SendMessage("callLobbyIapToBuy","4");
 			SendMessage("SetCloseMapManagerLobbyUI");

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -20,46 +19,46 @@ public class MenuHelp : BaseUIClass
 		this.list_info_plist = list_info_plist;
 		this.list_info_tex = list_info_tex;
 		// keyState 3 marks this screen as still open in CheckButton.
-		keyState = 3;
+		keyState = (int)EM_MenuState.help;
 		// Slot 0 tutorial image, slot 1 menu00 atlas.
 		mat = new Material[2];
 	}
 
 	public override void CheckIn()
 	{
-		GUIMgrInfo gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("tutorials");
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		GUIMgrInfo mgrInfo = ImageLoad.self.Get_Mgrinfo("tutorials");
+		if (mgrInfo == null)
 		{
 			mat[0] = ImageLoad.self.Create_Material();
 			// The tutorial texture comes from the language path, unlike the shared common
 			// background.
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "tutorials");
-			Rect rect = new Rect((float)(mat[0].mainTexture.width / 2), (float)(mat[0].mainTexture.height / 2), (float)mat[0].mainTexture.width, (float)mat[0].mainTexture.height);
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("tutorials", GUIManager.Layers.bg_back, rect, false, mat[0]);
-			spriteHelp = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "tutorials");
+			Rect rect = new Rect(mat[0].mainTexture.width / 2, mat[0].mainTexture.height / 2, mat[0].mainTexture.width, mat[0].mainTexture.height);
+			mgrInfo = ImageLoad.self.Create_SpriteList("tutorials", GUIManager.Layers.bg_back, rect, false, mat[0]);
+			spriteHelp = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 		}
 		else
 		{
-			mat[0] = gUIMgrInfo.guimgr.material;
-			mat[0].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "tutorials");
+			mat[0] = mgrInfo.guimgr.material;
+			mat[0].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "tutorials");
 			if (spriteHelp == null)
 			{
-				spriteHelp = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+				spriteHelp = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			}
 		}
-		gUIMgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
-		if (RuntimeServices.EqualityOperator(gUIMgrInfo, null))
+		mgrInfo = ImageLoad.self.Get_Mgrinfo("menu00");
+		if (mgrInfo == null)
 		{
 			mat[1] = ImageLoad.self.Create_Material();
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
-			gUIMgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
-			list_sprite_menu00 = gUIMgrInfo.list_sprite;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
+			mgrInfo = ImageLoad.self.Create_SpriteList("menu00", list_info_tex[0], list_info_plist[0], GUIManager.Layers.character_shadow, mat[1]);
+			list_sprite_menu00 = mgrInfo.list_sprite;
 		}
 		else
 		{
-			list_sprite_menu00 = gUIMgrInfo.list_sprite;
-			mat[1] = gUIMgrInfo.guimgr.material;
-			mat[1].mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "menu00");
+			list_sprite_menu00 = mgrInfo.list_sprite;
+			mat[1] = mgrInfo.guimgr.material;
+			mat[1].mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "menu00");
 		}
 		Show(true);
 	}
@@ -78,12 +77,11 @@ public class MenuHelp : BaseUIClass
 
 	public override int CheckButton()
 	{
-		EM_MenuState num = (EM_MenuState)keyState;
+		EM_MenuState result = (EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down)
 		{
-			int index = buttonTouch.touchIndex;
-			if (index == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1.2f, 1.2f);
 				SoundPlay.Self.PlaySound("button");
@@ -91,31 +89,29 @@ public class MenuHelp : BaseUIClass
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.sameup)
 		{
-			int index2 = buttonTouch.touchIndex;
-			if (index2 == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1f, 1f);
-				num = EM_MenuState.begin;
+				result = EM_MenuState.begin;
 			}
 			else
 			{
 				// A release anywhere closes help, not only on button 4.
-				num = EM_MenuState.begin;
+				result = EM_MenuState.begin;
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
 		{
-			int index3 = buttonTouch.touchIndex;
-			if (index3 == 4)
+			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1f, 1f);
 			}
 		}
 		if (buttonTouch.Check_ButtonBack())
 		{
-			num = EM_MenuState.begin;
+			result = EM_MenuState.begin;
 		}
-		return (int)num;
+		return (int)result;
 	}
 
 	public virtual void Show(bool visible)

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -30,13 +29,13 @@ public class PanelGiftPack : MonoBehaviour
 		if (ImageLoad.self != null)
 		{
 			mat = ImageLoad.self.Create_Material();
-			mat.mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "gift02");
-			Rect rect = new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), (float)mat.mainTexture.width, (float)mat.mainTexture.height);
-			GUIMgrInfo gUIMgrInfo = ImageLoad.self.Create_SpriteList("GiftPack", GUIManager.Layers.character_shadow, rect, false, mat);
-			sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
-			Rect[] array = new Rect[2];
-			ReadFile.ReadtTouchInfoFile(RuntimeServices.op_Addition(MyDevice.DevicePath, "TexFile/gift"), array);
-			buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(array));
+			mat.mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "gift02");
+			Rect rect = new Rect(Screen.width / 2, Screen.height / 2, mat.mainTexture.width, mat.mainTexture.height);
+			GUIMgrInfo mgrInfo = ImageLoad.self.Create_SpriteList("GiftPack", GUIManager.Layers.character_shadow, rect, false, mat);
+			sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
+			Rect[] rects = new Rect[2];
+			ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", rects);
+			buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(rects));
 			buttonTouch.ignoreLock = true;
 			initialComplete = true;
 			return true;

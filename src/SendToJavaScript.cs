@@ -14,9 +14,9 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 	{
 	}
 	
-	public virtual void SetManagerLobbyUI(bool pause)
+	public virtual void SetManagerLobbyUI(bool canDo)
 	{
-		ManagerLobby.self.isCanDo = pause;
+		ManagerLobby.self.isCanDo = canDo;
 	}
 	
 	public virtual void SelectRole()
@@ -153,7 +153,7 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 		UnityEngine.Debug.Log("Successed to buy RareBox !");
 		if (UnityEngine.Application.loadedLevelName == "Scene_Stage")
 		{
-			UnityEngine.GameObject.Find("ManagerStage").gameObject.SendMessage("Set_Gold", 1000);
+			UnityEngine.GameObject.Find("ManagerStage").SendMessage("Set_Gold", 1000);
 			UnityEngine.GameObject.Find("LobbyMenu").SendMessage("SetStageFantasyCoins");
 			UnityEngine.GameObject.Find("RareBoxPanel").SendMessage("CloseWindow");
 		}
@@ -172,31 +172,31 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 		UnityEngine.Debug.Log("Successed to buy GoldenBox !");
 		if (UnityEngine.Application.loadedLevelName == "Scene_Stage")
 		{
-			int num = 0;
-			int value = MMEgamePlugin.getSIMType();
-			if (0 == value)
+			int gold = 0;
+			int simType = MMEgamePlugin.getSIMType();
+			if (0 == simType)
 			{
-				num = 2500;
+				gold = 2500;
 			}
 			else
 			{
-				if (1 == value)
+				if (1 == simType)
 				{
-					num = 2000;
+					gold = 2000;
 				}
 				else
 				{
-					if (2 == value)
+					if (2 == simType)
 					{
-						num = 2000;
+						gold = 2000;
 					}
 					else
 					{
-						num = 2000;
+						gold = 2000;
 					}
 				}
 			}
-			UnityEngine.GameObject.Find("ManagerStage").gameObject.SendMessage("Set_Gold", num);
+			UnityEngine.GameObject.Find("ManagerStage").SendMessage("Set_Gold", gold);
 			UnityEngine.GameObject.Find("LobbyMenu").SendMessage("SetStageFantasyCoins");
 			UnityEngine.GameObject.Find("LuckySpin").SendMessage("OpFreeGoPopUp");
 		}
@@ -253,7 +253,7 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.PlayerPrefs.SetInt("SpentRMB", UnityEngine.PlayerPrefs.GetInt("SpentRMB") + 29);
 		UnityEngine.PlayerPrefs.SetInt("FantasyCoins", UnityEngine.PlayerPrefs.GetInt("FantasyCoins") + 120);
-		UnityEngine.GameObject.Find("UI Root").transform.FindChild("Camera").transform.FindChild("LuckySpin")
+		UnityEngine.GameObject.Find("UI Root").transform.FindChild("Camera").FindChild("LuckySpin")
 			.SendMessage("Refresh");
 		UnityEngine.GameObject.Find("LuckySpin").SendMessage("OpFreeGoPopUp");
 	}
