@@ -79,10 +79,10 @@ public class ItemDropTrigger : MonoBehaviour {
 					if(NPCDropManager.Instance.Level==2){
 						UIManager.Instance.SetDropText("[f06a28]英雄碎片");PlayerPrefs.SetInt("HeroChip",PlayerPrefs.GetInt("HeroChip")+1);
 					}else{
-						StageManager.Instnace.OpenHeroChipPurchaseWindow();
+						StageManager.Instance.OpenHeroChipPurchaseWindow();
 					}
 				}else{
-					StageManager.Instnace.OpenHeroChipPurchaseWindow();
+					StageManager.Instance.OpenHeroChipPurchaseWindow();
 				}
 				};break;
 		case 3:{
@@ -90,10 +90,10 @@ public class ItemDropTrigger : MonoBehaviour {
 					if(NPCDropManager.Instance.Level==2){
 						UIManager.Instance.SetDropText("[f06a28]新★英雄碎片");PlayerPrefs.SetInt("SuperHeroChip",PlayerPrefs.GetInt("SuperHeroChip")+1);
 					}else{
-							StageManager.Instnace.OpenSuperHeroChipPurchaseWindow();
+							StageManager.Instance.OpenSuperHeroChipPurchaseWindow();
 					}
 				}else{
-					StageManager.Instnace.OpenSuperHeroChipPurchaseWindow();
+					StageManager.Instance.OpenSuperHeroChipPurchaseWindow();
 				}
 				};break;
 		// Cases 4 and 5 open the same window. The texture and isRare decide which box

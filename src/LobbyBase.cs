@@ -16,8 +16,8 @@ public class LobbyBase : BaseUIClass
 	public override void Init(MyTouchRect[] touchRect, Array[] list_info_tex, Array[] list_info_plist)
 	{
 		Rect[] rects = new Rect[11];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/lobby", rects);
-		buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(rects));
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/lobby", rects);
+		buttonTouch.touchRect = MyTouchRect.ConvertRect(iPhoneConver.CGM2RectArray(rects));
 		mat = new Material[1];
 	}
 

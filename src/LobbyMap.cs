@@ -4,7 +4,7 @@ using Array = UnityScript.Lang.Array;
 
 // The lobby's map screen: one map's caption at a time (prev, next), the level to play (level button, 0-2) and a lock
 // on maps not yet unlocked (the first is open). Ok starts Scene_Stage on an open map, or offers a locked one in the
-// NGUI map window (MapWindowController on "MapPanel"), whose purchase comes back as unLockMap and its closing as NoneDo.
+// NGUI map window (MapWindowController on "MapPanel"), whose purchase comes back as unLockMap and its closing as CancelUnlock.
 [Serializable]
 public class LobbyMap : LobbyBase
 {
@@ -72,7 +72,7 @@ public class LobbyMap : LobbyBase
 		ShowMap();
 	}
 
-	public virtual void NoneDo()
+	public virtual void CancelUnlock()
 	{
 		unlockID = 0;
 	}

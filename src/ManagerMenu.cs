@@ -46,9 +46,9 @@ public class ManagerMenu : MonoBehaviour
 		ImageLoad.self.Read_tex("menu00", info_tex[0]);
 		ImageLoad.self.Read_plist("menu00", info_plist[0]);
 		Rect[] rects = new Rect[14];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
 		rects = iPhoneConver.CGM2RectArray(rects);
-		MyTouchRect[] touchRect = MyTouchRect.ConverRect(rects);
+		MyTouchRect[] touchRect = MyTouchRect.ConvertRect(rects);
 		SelectUI[(int)EM_MenuState.begin] = new MenuBegin();
 		SelectUI[(int)EM_MenuState.begin].Init(touchRect, info_tex, info_plist);
 		SelectUI[(int)EM_MenuState.begin].CheckIn();

@@ -14,13 +14,13 @@ public class ManagerStage : MonoBehaviour
 
 	public virtual void Set_Gold(int Gold)
 	{
-		SAVEDATA.data.Show_me_Iapgold(Gold);
+		SAVEDATA.data.AddIapGold(Gold);
 		GameSaveLoad.SaveGold();
 	}
 
 	public virtual void Set_Kill(int Kill)
 	{
-		SAVEDATA.showMeIapKill(Kill);
+		SAVEDATA.AddIapKill(Kill);
 		GameSaveLoad.SaveKill();
 	}
 }

@@ -347,7 +347,7 @@ public class MenuBegin : BaseUIClass
 				{
 					if (rewardInfo[i].type == 0)
 					{
-						SAVEDATA.data.Show_me_gold(rewardInfo[i].count);
+						SAVEDATA.data.AddGold(rewardInfo[i].count);
 					}
 					else
 					{

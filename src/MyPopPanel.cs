@@ -40,7 +40,7 @@ public class MyPopPanel : MonoBehaviour
 			rects[i] = new Rect(left + w * i / buttons.Length, top + h * 3 / 4, w / buttons.Length, h / 4);
 			pop.AddText(buttons[i], rects[i].center);
 		}
-		pop.buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(rects));
+		pop.buttonTouch.touchRect = MyTouchRect.ConvertRect(iPhoneConver.CGM2RectArray(rects));
 		pop.buttonTouch.SwitchAll(true);
 		pop.buttonTouch.ignoreLock = true;
 		pop.wasLocked = ButtonTouch.lockTouch;

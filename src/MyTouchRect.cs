@@ -10,7 +10,7 @@ public class MyTouchRect
 	public Rect rect_base;
 	public bool enabled;
 
-	public static MyTouchRect[] ConverRect(Rect[] rects)
+	public static MyTouchRect[] ConvertRect(Rect[] rects)
 	{
 		MyTouchRect[] touchRect = new MyTouchRect[rects.Length];
 		for (int i = 0; i < rects.Length; i++)

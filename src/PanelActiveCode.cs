@@ -41,11 +41,11 @@ public class PanelActiveCode : MonoBehaviour
 			GUIMgrInfo gUIMgrInfo = ImageLoad.self.Create_SpriteList("ActiveCode", GUIManager.Layers.character_shadow, rect, true, mat);
 			sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
 			before_rect = new Rect[2];
-			ReadFile.ReadtTouchInfoFile(RuntimeServices.op_Addition(MyDevice.DevicePath, "TexFile/gift"), before_rect);
+			ReadFile.ReadTouchInfoFile(RuntimeServices.op_Addition(MyDevice.DevicePath, "TexFile/gift"), before_rect);
 			// A copy is converted, so before_rect keeps the unconverted values from the file.
 			Rect[] array = (Rect[])RuntimeServices.Coerce(before_rect.Clone(), typeof(Rect[]));
 			iPhoneConver.CGM2RectArray(array);
-			buttonTouch.touchRect = MyTouchRect.ConverRect(array);
+			buttonTouch.touchRect = MyTouchRect.ConvertRect(array);
 			// The panel sets the global touch lock for other UI, and ignoreLock keeps its own
 			// buttons live.
 			buttonTouch.ignoreLock = true;

@@ -47,10 +47,10 @@ public class PanelGiftBeginner : MonoBehaviour
 			before_rect = new Rect[2];
 			// Reads the same touch file as the activation-code panel, so both share button
 			// layouts.
-			ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", before_rect);
+			ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", before_rect);
 			Rect[] rects = (Rect[])before_rect.Clone();
 			iPhoneConver.CGM2RectArray(rects);
-			buttonTouch.touchRect = MyTouchRect.ConverRect(rects);
+			buttonTouch.touchRect = MyTouchRect.ConvertRect(rects);
 			buttonTouch.ignoreLock = true;
 			initialComplete = true;
 			return true;
@@ -156,7 +156,7 @@ public class PanelGiftBeginner : MonoBehaviour
 			// Type 0 is gold; any other type is an item id bought at cost 0.
 			if (rewardInfo[i].type == 0)
 			{
-				SAVEDATA.data.Show_me_gold(rewardInfo[i].count);
+				SAVEDATA.data.AddGold(rewardInfo[i].count);
 			}
 			else
 			{

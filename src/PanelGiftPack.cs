@@ -34,8 +34,8 @@ public class PanelGiftPack : MonoBehaviour
 			GUIMgrInfo mgrInfo = ImageLoad.self.Create_SpriteList("GiftPack", GUIManager.Layers.character_shadow, rect, false, mat);
 			sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			Rect[] rects = new Rect[2];
-			ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", rects);
-			buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(rects));
+			ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", rects);
+			buttonTouch.touchRect = MyTouchRect.ConvertRect(iPhoneConver.CGM2RectArray(rects));
 			buttonTouch.ignoreLock = true;
 			initialComplete = true;
 			return true;

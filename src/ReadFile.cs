@@ -7,7 +7,7 @@ using System.Globalization;
 public class ReadFile
 {
 	// Fills rects with the "x y width height" lines of a touch file (GM2 pixels, top-left origin).
-	public static void ReadtTouchInfoFile(string path, Rect[] rects)
+	public static void ReadTouchInfoFile(string path, Rect[] rects)
 	{
 		List<string[]> lines = ReadLines(path);
 		for (int i = 0; i < rects.Length && i < lines.Count; i++)

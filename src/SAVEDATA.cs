@@ -18,12 +18,12 @@ public class SAVEDATA
 
 	public Dictionary<int, C_ROLESTARPLUS> roleStarPlus = new Dictionary<int, C_ROLESTARPLUS>();
 
-	public void Show_me_gold(int count)
+	public void AddGold(int count)
 	{
 		gold += count;
 	}
 
-	public void Show_me_Iapgold(int count)
+	public void AddIapGold(int count)
 	{
 		gold_iap += count;
 	}
@@ -36,7 +36,7 @@ public class SAVEDATA
 		gold -= cost;
 	}
 
-	public static void showMeIapKill(int count)
+	public static void AddIapKill(int count)
 	{
 		data.kill_iap += count;
 	}

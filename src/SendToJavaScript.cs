@@ -33,12 +33,12 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 	public virtual void SetCloseMapManagerLobbyUI()
 	{
 		ManagerLobby.self.isCanDo = true;
-		LobbyMap.self.NoneDo();
+		LobbyMap.self.CancelUnlock();
 	}
 	
 	public virtual void Set_Gold(int Gold)
 	{
-		SAVEDATA.data.Show_me_Iapgold(Gold);
+		SAVEDATA.data.AddIapGold(Gold);
 		GameSaveLoad.SaveGold();
 	}
 	
@@ -50,7 +50,7 @@ public class SendToJavaScript : UnityEngine.MonoBehaviour
 	
 	public virtual void Set_Kill(int Kill)
 	{
-		SAVEDATA.showMeIapKill(Kill);
+		SAVEDATA.AddIapKill(Kill);
 		GameSaveLoad.SaveKill();
 	}
 	

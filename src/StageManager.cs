@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class StageManager : MonoBehaviour {
 
-    public static StageManager Instnace;
+    public static StageManager Instance;
     public GameObject HeroChipPurchaseWindow;
     public GameObject SuperHeroChipPurchaseWindow;
     public GameObject FantasyCoinsWindow;
 
     void Awake()
     {
-        Instnace = this;
+        Instance = this;
     }
 
     /// <summary>

@@ -113,10 +113,10 @@ public class DataTests : EngineTest
 	public void WhatIsSavedIsThereAfterARestartAndNothingSavedMeansStartingValues()
 	{
 		Launch();
-		SAVEDATA.data.Show_me_gold(300);
-		SAVEDATA.data.Show_me_Iapgold(2000);
+		SAVEDATA.data.AddGold(300);
+		SAVEDATA.data.AddIapGold(2000);
 		SAVEDATA.data.BuyItem(8010001, 3, 100);
-		SAVEDATA.showMeIapKill(1888);
+		SAVEDATA.AddIapKill(1888);
 		ConfigActiveCode.CheckCode("1234513");
 		SoundManager.vol_music = 0.25f;
 		SoundManager.vol_sound = 0.5f;

@@ -26,9 +26,9 @@ public class GuiTests : EngineTest
 	static Probe MenuButtons(params int[] on)
 	{
 		Rect[] rects = new Rect[14];
-		ReadFile.ReadtTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
+		ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/menu", rects);
 		Probe p = new GameObject("screen").AddComponent<Probe>();
-		p.buttonTouch.touchRect = MyTouchRect.ConverRect(iPhoneConver.CGM2RectArray(rects));
+		p.buttonTouch.touchRect = MyTouchRect.ConvertRect(iPhoneConver.CGM2RectArray(rects));
 		foreach (int i in on) p.buttonTouch.Switch(i, true);
 		return p;
 	}

@@ -204,13 +204,13 @@ public class LobbyTests : EngineTest
 	{
 		PlayerPrefs.SetInt("FantasyCoins", 60);
 		Stage(0);
-		StageManager.Instnace.OpenHeroChipPurchaseWindow();
+		StageManager.Instance.OpenHeroChipPurchaseWindow();
 		Click("GetHero");
 		Assert.Equal(10, PlayerPrefs.GetInt("FantasyCoins"));
 		Assert.Equal(5, PlayerPrefs.GetInt("HeroChip"));
 		Assert.False(Active("StageHeroChipWindow"));
 		Assert.Equal(1f, Time.timeScale);
-		StageManager.Instnace.OpenSuperHeroChipPurchaseWindow();
+		StageManager.Instance.OpenSuperHeroChipPurchaseWindow();
 		Click("GetSuperHero");
 		Assert.True(Active("StageCoinsWindow"));
 		Click("BuyCoins");
