@@ -77,7 +77,7 @@ public class MenuHelp : BaseUIClass
 
 	public override int CheckButton()
 	{
-		EM_MenuState result = (EM_MenuState)keyState;
+		EM_MenuState num = (EM_MenuState)keyState;
 		buttonTouch.Check();
 		if (buttonTouch.touchState == TOUCHSTATE.down)
 		{
@@ -92,12 +92,12 @@ public class MenuHelp : BaseUIClass
 			if (buttonTouch.touchIndex == 4)
 			{
 				list_sprite_menu00[5].SetSize(1f, 1f);
-				result = EM_MenuState.begin;
+				num = EM_MenuState.begin;
 			}
 			else
 			{
 				// A release anywhere closes help, not only on button 4.
-				result = EM_MenuState.begin;
+				num = EM_MenuState.begin;
 			}
 		}
 		else if (buttonTouch.touchState == TOUCHSTATE.anotherup)
@@ -109,9 +109,9 @@ public class MenuHelp : BaseUIClass
 		}
 		if (buttonTouch.Check_ButtonBack())
 		{
-			result = EM_MenuState.begin;
+			num = EM_MenuState.begin;
 		}
-		return (int)result;
+		return (int)num;
 	}
 
 	public virtual void Show(bool visible)

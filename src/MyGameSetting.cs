@@ -101,15 +101,15 @@ public class MyGameSetting : MonoBehaviour
 		// Shared rows follow all four blocks: 2 + 4*3 = 14 holds IAP data, 15 the read type, 16
 		// the version.
 		row = 2 + LANGPATHS.Length * 3;
-		string[] iapFields = rows[row++].Split(',');
-		iapKey = iapFields[0];
-		iapLastName = iapFields[1];
-		string[] iapProductNames = iapFields[2].Split(';');
+		string[] array4 = rows[row++].Split(',');
+		iapKey = array4[0];
+		iapLastName = array4[1];
+		string[] array5 = array4[2].Split(';');
 		// The last ';' piece is dropped, so "a;b;" yields two names.
-		iapName = new string[iapProductNames.Length - 1];
+		iapName = new string[array5.Length - 1];
 		for (int i = 0; i < iapName.Length; i++)
 		{
-			iapName[i] = iapLastName + "." + iapProductNames[i];
+			iapName[i] = iapLastName + "." + array5[i];
 		}
 		Read_Type = int.Parse(rows[row++]);
 		ver = rows[row++];
