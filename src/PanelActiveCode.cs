@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -36,16 +35,16 @@ public class PanelActiveCode : MonoBehaviour
 		if (ImageLoad.self != null)
 		{
 			mat = ImageLoad.self.Create_Material();
-			mat.mainTexture = ImageLoad.self.Get_Texture(RuntimeServices.op_Addition(RuntimeServices.op_Addition(MyDevice.DevicePath, "UITexture/"), Global.LocalPath), "gift00");
-			Rect rect = new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), (float)mat.mainTexture.width, (float)mat.mainTexture.height);
-			GUIMgrInfo gUIMgrInfo = ImageLoad.self.Create_SpriteList("ActiveCode", GUIManager.Layers.character_shadow, rect, true, mat);
-			sprite = gUIMgrInfo.list_sprite[gUIMgrInfo.list_sprite.Count - 1];
+			mat.mainTexture = ImageLoad.self.Get_Texture(MyDevice.DevicePath + "UITexture/" + Global.LocalPath, "gift00");
+			Rect rect = new Rect(Screen.width / 2, Screen.height / 2, mat.mainTexture.width, mat.mainTexture.height);
+			GUIMgrInfo mgrInfo = ImageLoad.self.Create_SpriteList("ActiveCode", GUIManager.Layers.character_shadow, rect, true, mat);
+			sprite = mgrInfo.list_sprite[mgrInfo.list_sprite.Count - 1];
 			before_rect = new Rect[2];
-			ReadFile.ReadTouchInfoFile(RuntimeServices.op_Addition(MyDevice.DevicePath, "TexFile/gift"), before_rect);
+			ReadFile.ReadTouchInfoFile(MyDevice.DevicePath + "TexFile/gift", before_rect);
 			// A copy is converted, so before_rect keeps the unconverted values from the file.
-			Rect[] array = (Rect[])RuntimeServices.Coerce(before_rect.Clone(), typeof(Rect[]));
-			iPhoneConver.CGM2RectArray(array);
-			buttonTouch.touchRect = MyTouchRect.ConvertRect(array);
+			Rect[] rects = (Rect[])before_rect.Clone();
+			iPhoneConver.CGM2RectArray(rects);
+			buttonTouch.touchRect = MyTouchRect.ConvertRect(rects);
 			// The panel sets the global touch lock for other UI, and ignoreLock keeps its own
 			// buttons live.
 			buttonTouch.ignoreLock = true;
