@@ -14,22 +14,6 @@ namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		// UnityScript's "+": strings join, numbers add.
-		public static object op_Addition(object lhs, object rhs)
-		{
-			if (lhs is string || rhs is string) return string.Concat(lhs, rhs);
-			if (lhs is int a && rhs is int b) return a + b;
-			return Convert.ToDouble(lhs) + Convert.ToDouble(rhs);
-		}
-		public static string op_Addition(string lhs, string rhs) { return string.Concat(lhs, rhs); }
-
-		// UnityScript's "==", with Unity's rule that a destroyed object equals null.
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			if (lhs is UnityEngine.Object || rhs is UnityEngine.Object) return (UnityEngine.Object)lhs == (UnityEngine.Object)rhs;
-			return Equals(lhs, rhs);
-		}
-
 		public static object Coerce(object value, Type toType)
 		{
 			if (value == null || toType.IsInstanceOfType(value)) return value;
